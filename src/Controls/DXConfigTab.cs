@@ -60,7 +60,7 @@ namespace Client.Controls
             int maxScroll = Math.Max(0, totalHeight - Size.Height + 10);
             // Clamped again because the tab may have grown or sections may have shrunk since the
             // last scroll.
-            ScrollOffsetY = Math.Clamp(ScrollOffsetY, 0, maxScroll);
+            ScrollOffsetY = Math.Min(Math.Max(ScrollOffsetY, 0), maxScroll);
             ApplySectionLocations();
             if (ScrollBar == null || ScrollBar.IsDisposed) return;
             ScrollBar.VisibleSize = Math.Max(0, Size.Height);
@@ -93,7 +93,7 @@ namespace Client.Controls
             int scrollDelta = (e.Delta / SystemInformation.MouseWheelScrollDelta) * 10;
             var totalHeight = Sections.Where(x => x != null && !x.IsDisposed).Sum(x => x.Size.Height);
             int maxScroll = Math.Max(0, totalHeight - Size.Height + 10);
-            int newScroll = Math.Clamp(ScrollOffsetY + scrollDelta, 0, maxScroll);
+            int newScroll = Math.Min(Math.Max(ScrollOffsetY + scrollDelta, 0), maxScroll);
             if (newScroll == ScrollOffsetY) return;
             ScrollOffsetY = newScroll;
             ApplySectionLocations();

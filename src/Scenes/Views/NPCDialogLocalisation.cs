@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using C = ClientPackets;
+using C = Library.Network.ClientPackets;
 
 namespace Client.Scenes.Views
 {

@@ -443,7 +443,7 @@ namespace Client.Scenes.Views
                 return false;
             }
 
-            int discipline = Math.Clamp(GameScene.Game?.User?.Discipline?.Level ?? 0, 0, 4);
+            int discipline = Math.Min(Math.Max(GameScene.Game?.User?.Discipline?.Level ?? 0, 0), 4);
             if (discipline < requiredDiscipline)
             {
                 lockReason = string.Format(CEnvir.Language.NPCSkillLevelUpDisciplineRequiredFormat, requiredDiscipline);

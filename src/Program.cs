@@ -1,0 +1,47 @@
+using System.Windows.Forms;
+using Client.Envir;
+using Library;
+using Shared.Rendering;
+
+namespace Client
+{
+    internal static class Program
+    {
+        [STAThread]
+        private static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            CEnvir.LoadSettings();
+            CEnvir.Target = new TargetForm();
+            RenderingPipelineManager.Initialize(CEnvir.Target);
+            CEnvir.Loaded = true;
+
+            CEnvir.Target.Show();
+            while (!CEnvir.Target.IsDisposed)
+            {
+                Application.DoEvents();
+                if (CEnvir.Target.IsDisposed) break;
+                CEnvir.Now = DateTime.Now;
+                RenderFrame();
+                Thread.Sleep(15);
+            }
+
+            ConfigReader.Save(typeof(Config));
+        }
+
+        private static void RenderFrame()
+        {
+            try
+            {
+                RenderingPipelineManager.BeginFrame();
+                RenderingPipelineManager.EndFrame();
+            }
+            catch (Exception ex)
+            {
+                CEnvir.SaveError(ex.ToString());
+            }
+        }
+    }
+}
