@@ -1,7 +1,9 @@
 using System.Drawing;
 using System.Text;
 using Client.Envir.Translations;
+using Client.UserModels;
 using Library;
+using MirDB;
 
 namespace Client.Envir
 {
@@ -11,6 +13,7 @@ namespace Client.Envir
         public static StringMessages Language { get; set; }
         public static DateTime Now { get; set; } = DateTime.Now;
         public static bool Loaded;
+        public static DBCollection<WindowSetting> WindowSettings = new DBCollection<WindowSetting>();
 
         public static string ErrorPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Errors.txt");
 
