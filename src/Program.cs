@@ -24,11 +24,24 @@ namespace Client
                 Application.DoEvents();
                 if (CEnvir.Target.IsDisposed) break;
                 CEnvir.Now = DateTime.Now;
+                ProcessConnection();
                 RenderFrame();
                 Thread.Sleep(15);
             }
 
             ConfigReader.Save(typeof(Config));
+        }
+
+        private static void ProcessConnection()
+        {
+            try
+            {
+                CEnvir.ProcessConnection();
+            }
+            catch (Exception ex)
+            {
+                CEnvir.SaveError(ex.ToString());
+            }
         }
 
         private static void RenderFrame()

@@ -1,9 +1,13 @@
 using System.Drawing;
+using System.Net.Sockets;
 using System.Text;
 using Client.Envir.Translations;
 using Client.UserModels;
 using Library;
+using Library.Network;
 using MirDB;
+using C = Library.Network.ClientPackets;
+using S = Library.Network.ServerPackets;
 
 namespace Client.Envir
 {
@@ -14,6 +18,14 @@ namespace Client.Envir
         public static DateTime Now { get; set; } = DateTime.Now;
         public static bool Loaded;
         public static DBCollection<WindowSetting> WindowSettings = new DBCollection<WindowSetting>();
+
+        public static CConnection Connection;
+        public static S.StartInformation StartInformation;
+        public static string ConnectionMessage;
+        public static int ConnectionAttempt;
+        public static DateTime ConnectionTime;
+        private static TcpClient Connecting;
+        private static Task ConnectTask;
 
         public static string ErrorPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Errors.txt");
 
@@ -37,6 +49,61 @@ namespace Client.Envir
         {
             using (Graphics graphics = Graphics.FromHwnd(IntPtr.Zero))
                 return size * 96F / graphics.DpiX;
+        }
+
+        public static void Enqueue(Packet p)
+        {
+            Connection?.Enqueue(p);
+        }
+
+        /// <summary>Once a frame: processes the connection, or connects to the server, retrying every few seconds and saying so.</summary>
+        public static void ProcessConnection()
+        {
+            if (Connection != null)
+            {
+                Connection.Process();
+                if (!Connection.Disconnected) return;
+                Connection = null;
+                ConnectionTime = Now.AddSeconds(5);
+            }
+
+            if (ConnectTask == null)
+            {
+                if (Now < ConnectionTime) return;
+                ConnectionAttempt++;
+                Connecting = new TcpClient();
+                ConnectTask = Connecting.ConnectAsync(Config.IPAddress, Config.Port);
+                return;
+            }
+            if (!ConnectTask.IsCompleted) return;
+
+            if (ConnectTask.Status == TaskStatus.RanToCompletion)
+            {
+                Connection = new CConnection(Connecting);
+                ConnectionAttempt = 0;
+                ShowConnectionMessage(null);
+                Connection.Enqueue(new C.StartGame { CharacterName = Config.CharacterName });
+            }
+            else
+            {
+                Connecting.Close();
+                ConnectionTime = Now.AddSeconds(5);
+                ShowConnectionMessage($"{string.Format(Language.LoginConnectionAttemptMessage, ConnectionAttempt)} ({ConnectTask.Exception?.GetBaseException().Message})");
+            }
+            ConnectTask = null;
+            Connecting = null;
+        }
+
+        /// <summary>Shows the connection's state in the main window's title; null clears it.</summary>
+        public static void ShowConnectionMessage(string message)
+        {
+            ConnectionMessage = message?.Replace("\n", " ");
+            if (Target != null && !Target.IsDisposed) Target.Text = ConnectionMessage == null ? "Client" : $"Client - {ConnectionMessage}";
+        }
+
+        public static void EnterGame(S.StartInformation p)
+        {
+            StartInformation = p;
         }
 
         public static void SaveError(string ex)

@@ -1,0 +1,51 @@
+// Stands in for the game server's link to a player: logs each packet in and out and answers it.
+// Each group adds its Process(C.Name) handlers in PlayerConnection.<Group>.cs.
+using System.Net.Sockets;
+using Library.Network;
+using C = Library.Network.ClientPackets;
+using S = Library.Network.ServerPackets;
+
+namespace Server
+{
+    public partial class PlayerConnection : BaseConnection
+    {
+        public PlayerState Player => SEnvir.Player;
+
+        public PlayerConnection(TcpClient client) : base(client)
+        {
+        }
+
+        public override void Enqueue(Packet p)
+        {
+            SEnvir.Log($"out {Describe(p)}");
+            base.Enqueue(p);
+        }
+
+        protected override void Handle(Packet p)
+        {
+            SEnvir.Log($"in  {Describe(p)}");
+            base.Handle(p);
+        }
+
+        protected override void OnDisconnected()
+        {
+            SEnvir.Log("Client disconnected.");
+            SEnvir.Connections.Remove(this);
+        }
+
+        private static string Describe(Packet p)
+        {
+            return string.Join(" ", new[] { p.GetType().Name }.Concat(p.GetType().GetFields().Select(x => $"{x.Name}={x.GetValue(p)}")));
+        }
+
+        public void Process(C.StartGame p)
+        {
+            if (!string.Equals(p.CharacterName, Player.Name, StringComparison.OrdinalIgnoreCase))
+            {
+                Enqueue(new S.StartGameRefused { Reason = $"No character named {p.CharacterName}." });
+                return;
+            }
+            Enqueue(Player.GetStartInformation());
+        }
+    }
+}
