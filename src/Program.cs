@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Client.Controls;
 using Client.Envir;
 using Library;
 using Shared.Rendering;
@@ -35,7 +36,9 @@ namespace Client
         {
             try
             {
+                DXControl.ProcessScene();
                 RenderingPipelineManager.BeginFrame();
+                DXControl.DrawScene();
                 RenderingPipelineManager.EndFrame();
             }
             catch (Exception ex)

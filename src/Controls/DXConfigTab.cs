@@ -93,7 +93,7 @@ namespace Client.Controls
             int scrollDelta = (e.Delta / SystemInformation.MouseWheelScrollDelta) * 10;
             var totalHeight = Sections.Where(x => x != null && !x.IsDisposed).Sum(x => x.Size.Height);
             int maxScroll = Math.Max(0, totalHeight - Size.Height + 10);
-            int newScroll = Math.Min(Math.Max(ScrollOffsetY + scrollDelta, 0), maxScroll);
+            int newScroll = Math.Min(Math.Max(ScrollOffsetY - scrollDelta, 0), maxScroll);
             if (newScroll == ScrollOffsetY) return;
             ScrollOffsetY = newScroll;
             ApplySectionLocations();

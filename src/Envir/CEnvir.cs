@@ -14,6 +14,8 @@ namespace Client.Envir
         public static DateTime Now { get; set; } = DateTime.Now;
         public static bool Loaded;
         public static DBCollection<WindowSetting> WindowSettings = new DBCollection<WindowSetting>();
+        /// <summary>One library per art file; the files are absent, so each is empty.</summary>
+        public static Dictionary<LibraryFile, MirLibrary> LibraryList = Enum.GetValues(typeof(LibraryFile)).Cast<LibraryFile>().ToDictionary(x => x, x => new MirLibrary(x + ".Zl"));
 
         public static string ErrorPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Errors.txt");
 
@@ -35,9 +37,13 @@ namespace Client.Envir
         /// <summary>Scales a point size to the screen's DPI so text keeps its pixel size.</summary>
         public static float FontSize(float size)
         {
-            using (Graphics graphics = Graphics.FromHwnd(IntPtr.Zero))
-                return size * 96F / graphics.DpiX;
+            // The DPI is read once: under Mono each Graphics.FromHwnd opens a display connection.
+            if (DpiX == 0)
+                using (Graphics graphics = Graphics.FromHwnd(IntPtr.Zero))
+                    DpiX = graphics.DpiX;
+            return size * 96F / DpiX;
         }
+        private static float DpiX;
 
         public static void SaveError(string ex)
         {
