@@ -1,0 +1,118 @@
+using Library;
+
+namespace Library.Network.ServerPackets
+{
+    public sealed class ActivityList : Packet
+    {
+        public List<ClientActivityInfo> Activities;
+        public List<ClientActivitySeasonRewardInfo> SeasonRewards;
+        public string SeasonName;
+        public int ActivitySeasonPoints;
+        public DateTime SeasonStartDate;
+        public DateTime SeasonEndDate;
+        public DateTime SeasonClaimEndDate;
+        public bool SeasonActive;
+        public bool SeasonClaimable;
+        public bool SeasonUpcoming;
+        public bool SeasonPremium;
+        public int SeasonLevel;
+        public int SeasonMaxLevel;
+        public int SeasonMaxPoints;
+        public int SeasonNextLevelPoints;
+        public int SeasonCatchUpAvailable;
+        public ClientActivityZoneInfo RotatingZone;
+        public string DailyResetText;
+        public string WeeklyResetText;
+        public string Message;
+    }
+
+    /// <summary>Values of PvpEventInfo.State.</summary>
+    public static class PvpEventState
+    {
+        public const byte None = 0, RegistrationOpen = 1, Running = 2;
+    }
+
+    /// <summary>Values of PvpEventInfo.Mode and the slot modes.</summary>
+    public static class PvpRewardMode
+    {
+        public const byte Tournament1v1 = 0, FFA = 1;
+    }
+
+    public sealed class PvpEventInfo : Packet
+    {
+        public byte State;
+        public byte Mode;
+        public TimeSpan RegistrationRemaining;
+        public TimeSpan EventRemaining;
+        public TimeSpan MatchRemaining;
+        public int Registered;
+        public int Alive;
+        public bool IsRegistered;
+        public int YourKills;
+        public int YourDeaths;
+        public int Slot1Day;
+        public string Slot1Time;
+        public byte Slot1Mode;
+        public int Slot2Day;
+        public string Slot2Time;
+        public byte Slot2Mode;
+        public List<string> RewardLines;
+        public string CurrentMatchA;
+        public string CurrentMatchB;
+        public List<string> BracketLines;
+        public List<string> LeaderboardLines;
+    }
+
+    public sealed class DailyRewardInfo : Packet
+    {
+        public int DayIndex;
+        public bool Claimed;
+        public DateTime LastClaimDate;
+        public int ProgressionTier;
+        public int Rebirth;
+        public int OutsideSafeSeconds;
+        public int RequiredOutsideSafeSeconds;
+        public bool ActiveHuntEnabled;
+        public int ActiveHuntSeconds;
+        public int ActiveHuntRewardMask;
+        public int ActiveHuntMilestone1Seconds, ActiveHuntMilestone1ExpPercent, ActiveHuntMilestone1BuffMinutes;
+        public int ActiveHuntMilestone2Seconds, ActiveHuntMilestone2ExpPercent, ActiveHuntMilestone2BuffMinutes;
+        public int ActiveHuntMilestone3Seconds, ActiveHuntMilestone3ExpPercent, ActiveHuntMilestone3BuffMinutes;
+        public bool OpenDialog;
+    }
+
+    public sealed class DailyRewardClaimed : Packet
+    {
+        public int DayIndex;
+    }
+
+    public sealed class TowerHudUpdate : Packet
+    {
+        public bool Active;
+        public string TowerName;
+        public int Floor;
+        public bool FinalFloor;
+        public bool Completed;
+        public bool WaitingNextFloor;
+        public int FloorSecondsRemaining;
+        public int RunSecondsElapsed;
+        public int RunSecondsRemaining;
+        public int MonstersRemaining;
+        public int MonstersTotal;
+        public long Experience;
+        public List<ClientTowerRewardInfo> Rewards;
+    }
+
+    public sealed class LevelMilestoneOffer : Packet
+    {
+        public int Level;
+        public string Title;
+        public string Message;
+        public string Option0, Option1, Option2;
+    }
+
+    public sealed class ItemGemList : Packet
+    {
+        public List<ClientItemGemInfo> Gems;
+    }
+}
