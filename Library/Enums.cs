@@ -84,7 +84,5 @@ namespace Library
 
     public enum MirAnimation : byte { Standing, Walking, Running, Mount }
 
-    public enum LibraryFile { None, Interface, Interface2, GameInter, ProgUse, Effect, Humanoid, Equipment, ItemInfo, MagIcon2 }
-
     public enum SoundIndex { None, Ding }
 }
