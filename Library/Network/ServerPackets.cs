@@ -1,4 +1,4 @@
-using Library;
+using System.Drawing;
 
 namespace Library.Network.ServerPackets
 {
