@@ -111,8 +111,5 @@ namespace Library.Network.ServerPackets
         public string Option0, Option1, Option2;
     }
 
-    public sealed class ItemGemList : Packet
-    {
-        public List<ClientItemGemInfo> Gems;
-    }
+    public sealed class ItemGemList : Packet { public List<ClientItemGemInfo> Gems; }
 }
