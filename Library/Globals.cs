@@ -11,6 +11,8 @@ namespace Library
     public static partial class Globals
     {
         public static Regex CharacterReg { get; } = new Regex(@"^[A-Za-z0-9]{3,15}$");
+        public const int InventorySize = 40;
+        public static readonly int EquipmentSize = Enum.GetValues(typeof(EquipmentSlot)).Length;
 
         public static DBCollection<ItemInfo> ItemInfoList = new DBCollection<ItemInfo>();
         public static DBCollection<CurrencyInfo> CurrencyInfoList = new DBCollection<CurrencyInfo>();
@@ -34,7 +36,7 @@ namespace Library
         public static DBCollection<GuildBoostInfo> GuildBoostInfoList = new DBCollection<GuildBoostInfo>();
         public static DBCollection<MilestoneInfo> MilestoneInfoList = new DBCollection<MilestoneInfo>();
 
-        internal static T Find<T>(DBCollection<T> list, int index) where T : DBObject, new() => list?.Binding.FirstOrDefault(x => x.Index == index);
+        public static T Find<T>(DBCollection<T> list, int index) where T : DBObject, new() => list?.Binding.FirstOrDefault(x => x.Index == index);
 
         internal static string Localise(string language, string english, string polish) => language == "Polish" && !string.IsNullOrEmpty(polish) ? polish : english;
 

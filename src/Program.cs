@@ -15,6 +15,7 @@ namespace Client
             Application.SetCompatibleTextRenderingDefault(false);
 
             CEnvir.LoadSettings();
+            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
             CEnvir.Target = new TargetForm();
             RenderingPipelineManager.Initialize(CEnvir.Target);
             CEnvir.Loaded = true;

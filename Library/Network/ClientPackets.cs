@@ -158,4 +158,19 @@ namespace Library.Network.ClientPackets
     {
         public int MapIndex;
     }
+
+    /// <summary>Moves the item of one cell to another (both grids the player's own).</summary>
+    public sealed class ItemMove : Packet
+    {
+        public GridType FromGrid;
+        public int FromSlot;
+        public GridType ToGrid;
+        public int ToSlot;
+    }
+
+    /// <summary>The player clicked an NPC on the map.</summary>
+    public sealed class NPCCall : Packet
+    {
+        public uint ObjectID;
+    }
 }

@@ -6,12 +6,18 @@ namespace Library.Network.ServerPackets
     public sealed class StartInformation : Packet
     {
         public string Name;
+        public MirClass Class;
+        public MirGender Gender;
         public int Level;
         public long Experience;
         public long Gold;
         public long GameGold;
         public int MapIndex;
         public Point Location;
+        public Stats Stats;
+        public ClientUserItem[] Inventory;
+        public ClientUserItem[] Equipment;
+        public List<ClientUserMagic> Magics;
     }
 
     /// <summary>Answers StartGame when there is no such character.</summary>
@@ -129,4 +135,21 @@ namespace Library.Network.ServerPackets
     }
 
     public sealed class ItemGemList : Packet { public List<ClientItemGemInfo> Gems; }
+
+    /// <summary>Answers ItemMove; on success the client swaps the two cells' items.</summary>
+    public sealed class ItemMove : Packet
+    {
+        public GridType FromGrid;
+        public int FromSlot;
+        public GridType ToGrid;
+        public int ToSlot;
+        public bool Success;
+    }
+
+    /// <summary>The NPC's page the player is shown after an NPCCall.</summary>
+    public sealed class NPCResponse : Packet
+    {
+        public uint ObjectID;
+        public int PageIndex;
+    }
 }

@@ -1,7 +1,9 @@
 using System.Drawing;
 using System.Net.Sockets;
 using System.Text;
+using Client.Controls;
 using Client.Envir.Translations;
+using Client.Scenes;
 using Client.UserModels;
 using Library;
 using Library.Network;
@@ -110,6 +112,8 @@ namespace Client.Envir
         public static void EnterGame(S.StartInformation p)
         {
             StartInformation = p;
+            DXControl.ActiveScene?.Dispose();
+            DXControl.ActiveScene = new GameScene(p);
         }
 
         public static void SaveError(string ex)

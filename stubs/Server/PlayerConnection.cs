@@ -46,6 +46,24 @@ namespace Server
                 return;
             }
             Enqueue(Player.GetStartInformation());
+            EnterGameScene();
+            EnterGameActivities();
+            EnterGameAtlas();
+            EnterGameHorse();
+            EnterGameCrafting();
+            EnterGameRental();
+            EnterGameEvents();
+            EnterGameGuild();
         }
+
+        /// <summary>Each group pushes what a server sends on entering the game in its own file.</summary>
+        partial void EnterGameScene();
+        partial void EnterGameActivities();
+        partial void EnterGameAtlas();
+        partial void EnterGameHorse();
+        partial void EnterGameCrafting();
+        partial void EnterGameRental();
+        partial void EnterGameEvents();
+        partial void EnterGameGuild();
     }
 }

@@ -1,6 +1,7 @@
 // Stands in for the game server's character record: the one player's state, kept in memory.
 // Each group adds its own state in PlayerState.<Group>.cs.
 using System.Drawing;
+using Library;
 using S = Library.Network.ServerPackets;
 
 namespace Server
@@ -8,24 +9,41 @@ namespace Server
     public partial class PlayerState
     {
         public string Name = Settings.CharacterName;
+        public MirClass Class = Settings.Class;
+        public MirGender Gender = Settings.Gender;
         public int Level = Settings.Level;
         public long Experience = Settings.Experience;
         public long Gold = Settings.Gold;
         public long GameGold = Settings.GameGold;
         public int MapIndex = Settings.MapIndex;
         public Point Location = Settings.Location;
+        public Stats Stats = new Stats();
+        public ClientUserItem[] Inventory = new ClientUserItem[Globals.InventorySize];
+        public ClientUserItem[] Equipment = new ClientUserItem[Globals.EquipmentSize];
+        public List<ClientUserMagic> Magics = new List<ClientUserMagic>();
+
+        public ClientUserItem[] GetGrid(GridType grid)
+        {
+            return grid == GridType.Inventory ? Inventory : grid == GridType.Equipment ? Equipment : null;
+        }
 
         public S.StartInformation GetStartInformation()
         {
             return new S.StartInformation
             {
                 Name = Name,
+                Class = Class,
+                Gender = Gender,
                 Level = Level,
                 Experience = Experience,
                 Gold = Gold,
                 GameGold = GameGold,
                 MapIndex = MapIndex,
                 Location = Location,
+                Stats = Stats,
+                Inventory = Inventory,
+                Equipment = Equipment,
+                Magics = Magics,
             };
         }
     }

@@ -8,6 +8,7 @@ namespace Server
         private static void Main()
         {
             ConfigReader.Load(typeof(Settings));
+            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
             SEnvir.Start(Settings.Port);
 
             new Thread(() =>

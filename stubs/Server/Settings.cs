@@ -12,6 +12,8 @@ namespace Server
 
         [ConfigSection("Character")]
         public static string CharacterName { get; set; } = "Hero";
+        public static MirClass Class { get; set; } = MirClass.Warrior;
+        public static MirGender Gender { get; set; } = MirGender.Male;
         public static int Level { get; set; } = 1;
         public static long Experience { get; set; }
         public static long Gold { get; set; } = 1000;

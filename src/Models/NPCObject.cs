@@ -1,0 +1,9 @@
+using Library.SystemModels;
+
+namespace Client.Models
+{
+    public partial class NPCObject : MapObject
+    {
+        public NPCInfo NPCInfo;
+    }
+}

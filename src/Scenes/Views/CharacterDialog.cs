@@ -1,0 +1,34 @@
+using Client.Controls;
+using Client.Envir;
+using Client.UserModels;
+using Library;
+
+namespace Client.Scenes.Views
+{
+    /// <summary>The character window: a cell for each equipment slot, and room for the cells other windows register.</summary>
+    public sealed class CharacterDialog : DXWindow
+    {
+        public override WindowType Type => WindowType.None;
+        public override bool CustomSize => false;
+        public override bool AutomaticVisibility => false;
+
+        public DXItemCell[] Grid;
+
+        public CharacterDialog()
+        {
+            Text = CEnvir.Language.CharacterCharacterTabLabel;
+            SetClientSize(new Size(6 * DXItemCell.CellWidth, 3 * DXItemCell.CellHeight));
+            Grid = new DXItemCell[Math.Max(Globals.EquipmentSize, 29)];
+            for (int i = 0; i < Globals.EquipmentSize; i++)
+                Grid[i] = new DXItemCell
+                {
+                    Parent = this,
+                    Location = new Point(ClientArea.X + i % 6 * DXItemCell.CellWidth, ClientArea.Y + i / 6 * DXItemCell.CellHeight),
+                    GridType = GridType.Equipment,
+                    ItemGrid = GameScene.Game.Equipment,
+                    Slot = i,
+                    Hint = ((EquipmentSlot)i).ToString(),
+                };
+        }
+    }
+}

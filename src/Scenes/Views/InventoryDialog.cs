@@ -1,0 +1,31 @@
+using Client.Controls;
+using Client.Envir;
+using Client.UserModels;
+using Library;
+
+namespace Client.Scenes.Views
+{
+    /// <summary>The character's bag: a grid of the inventory's items.</summary>
+    public sealed class InventoryDialog : DXWindow
+    {
+        public override WindowType Type => WindowType.None;
+        public override bool CustomSize => false;
+        public override bool AutomaticVisibility => false;
+
+        public DXItemGrid Grid;
+
+        public InventoryDialog()
+        {
+            Text = CEnvir.Language.InventoryDialogTitle;
+            Grid = new DXItemGrid
+            {
+                Parent = this,
+                GridSize = new Size(8, 5),
+                GridType = GridType.Inventory,
+                ItemGrid = GameScene.Game.Inventory,
+            };
+            SetClientSize(Grid.Size);
+            Grid.Location = ClientArea.Location;
+        }
+    }
+}
