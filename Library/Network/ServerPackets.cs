@@ -74,10 +74,10 @@ namespace Library.Network.ServerPackets
         public int YourKills;
         public int YourDeaths;
         public int Slot1Day;
-        public string Slot1Time;
+        public TimeSpan Slot1Time;
         public byte Slot1Mode;
         public int Slot2Day;
-        public string Slot2Time;
+        public TimeSpan Slot2Time;
         public byte Slot2Mode;
         public List<string> RewardLines;
         public string CurrentMatchA;
@@ -151,5 +151,35 @@ namespace Library.Network.ServerPackets
     {
         public uint ObjectID;
         public int PageIndex;
+    }
+
+    /// <summary>Answers EventCalendarRequest: this week's entries and the server's time.</summary>
+    public sealed class EventCalendarList : Packet
+    {
+        public List<ClientEventCalendarInfo> Entries;
+        public DateTime ServerTime;
+    }
+
+    /// <summary>What the player gained, sent while the hunt analyzer is on.</summary>
+    public sealed class HuntAnalyzerGain : Packet
+    {
+        public long Experience, Gold, FamePoints, Integral;
+    }
+
+    public sealed class HuntAnalyzerKill : Packet
+    {
+        public int MonsterIndex;
+        public string MonsterName;
+        public int MonsterLevel;
+        public string MapName, MapFileName;
+        public bool IsBoss, IsSub;
+        public int TimeToKill;
+    }
+
+    public sealed class HuntAnalyzerLoot : Packet
+    {
+        public int ItemIndex;
+        public string ItemName;
+        public long Count, VendorGold;
     }
 }
