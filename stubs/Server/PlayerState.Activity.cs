@@ -109,16 +109,17 @@ namespace Server
             DateTime now = DateTime.Now;
             bool ffa = PvpMode == S.PvpRewardMode.FFA;
             List<string> alive = PvpPlayers.Where(x => !PvpOut.Contains(x)).ToList();
+            string Fighter(int i) => PvpOut.Contains(PvpPlayers[i]) ? PvpPlayers[i] + " [OUT]" : PvpPlayers[i];
             List<string> bracket = new List<string>();
             for (int i = 0; i < PvpPlayers.Count; i += 2)
-                bracket.Add(i + 1 < PvpPlayers.Count ? $"Round 1: {PvpPlayers[i]} vs {PvpPlayers[i + 1]}" : $"Round 1: {PvpPlayers[i]} (bye)");
+                bracket.Add(i + 1 < PvpPlayers.Count ? $"Round 1: {Fighter(i)} vs {Fighter(i + 1)}" : $"Round 1: {Fighter(i)} (bye)");
             int rank = 0;
             return new S.PvpEventInfo
             {
                 State = PvpState,
                 Mode = PvpMode,
-                RegistrationRemaining = PvpRegistrationEnd - now,
-                EventRemaining = PvpEventEnd - now,
+                RegistrationRemaining = PvpState == S.PvpEventState.RegistrationOpen ? PvpRegistrationEnd - now : TimeSpan.Zero,
+                EventRemaining = PvpState == S.PvpEventState.Running ? PvpEventEnd - now : TimeSpan.Zero,
                 MatchRemaining = PvpState == S.PvpEventState.Running ? TimeSpan.FromMinutes(3) : TimeSpan.Zero,
                 Registered = PvpPlayers.Count,
                 Alive = alive.Count,
