@@ -173,4 +173,6 @@ namespace Library.Network.ClientPackets
     {
         public uint ObjectID;
     }
+
+    public sealed class TowerRaidListRequest : Packet { }
 }

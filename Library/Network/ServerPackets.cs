@@ -152,4 +152,42 @@ namespace Library.Network.ServerPackets
         public uint ObjectID;
         public int PageIndex;
     }
+
+    /// <summary>An anti-bot check: a captcha picture (4 bytes a pixel, rows packed) of a code to type within Seconds.</summary>
+    public sealed class AntiBotChallenge : Packet
+    {
+        public int ChallengeId;
+        public byte[] Pixels;
+        public int Width, Height, Seconds;
+    }
+
+    public sealed class AntiBotResult : Packet
+    {
+        public bool Success;
+        public string Message;
+    }
+
+    /// <summary>The player is jailed for Seconds; 0 means released.</summary>
+    public sealed class JailTime : Packet
+    {
+        public int Seconds;
+    }
+
+    /// <summary>Answers LevelMilestoneSelect.</summary>
+    public sealed class LevelMilestoneSelected : Packet
+    {
+        public string Message;
+    }
+
+    public sealed class MilestoneAchieved : Packet
+    {
+        public int MilestoneIndex;
+    }
+
+    /// <summary>Answers TowerRaidListRequest; ServerTime is what the rows count down from.</summary>
+    public sealed class TowerRaidList : Packet
+    {
+        public List<ClientTowerRaidInfo> Raids;
+        public DateTime ServerTime;
+    }
 }
