@@ -72,6 +72,8 @@ namespace Client.Scenes
 
             MenuBox.AddButton(CEnvir.Language.MenuDialogSettingsButtonLabel, () => MenuBox.ConfigBox.Visible = !MenuBox.ConfigBox.Visible);
             MenuBox.AddButton(CEnvir.Language.MenuDialogLeaveButtonLabel, () => CEnvir.Target.Close());
+
+            foreach (DXWindow window in Controls.OfType<DXWindow>().ToList()) window.LoadSettings();
         }
 
         partial void CreateActivityWindows();
