@@ -13,5 +13,6 @@ namespace Library
         Effect,
         Equipment,
         Humanoid,
+        Monster,
     }
 }

@@ -152,4 +152,19 @@ namespace Library.Network.ServerPackets
         public uint ObjectID;
         public int PageIndex;
     }
+
+    /// <summary>Answers CodexRequest: the player's codex entries and totals.</summary>
+    public sealed class CodexList : Packet
+    {
+        public List<ClientCodexInfo> Entries;
+        public int CompletedCount;
+        public int TotalCount;
+        public string TotalBonusText;
+    }
+
+    /// <summary>Answers BossTrackerRequest: every tracked monster, alive or dead, with its maps.</summary>
+    public sealed class BossTrackerList : Packet
+    {
+        public List<ClientBossTrackerInfo> Entries;
+    }
 }

@@ -4,10 +4,11 @@ using Client.Envir;
 
 namespace Client.Controls
 {
-    /// <summary>A one-line text field; its text lives in a hidden WinForms TextBox (TextBox.Text, TextBox.TextChanged) and is typed while it has the focus.</summary>
+    /// <summary>A one-line text field; its text lives in a hidden WinForms TextBox (TextBox.Text, TextBox.TextChanged, TextBox.KeyPress) and is typed while it has the focus.</summary>
     public class DXTextBox : DXControl
     {
-        public readonly TextBox TextBox = new TextBox();
+        public readonly TextBox TextBox = new KeyTextBox();
+        private sealed class KeyTextBox : TextBox { public void Press(KeyPressEventArgs e) => OnKeyPress(e); }
         private readonly DXLabel Label;
 
         public DXTextBox()
@@ -36,6 +37,8 @@ namespace Client.Controls
         {
             base.OnKeyPress(e);
             if (FocusControl != this || e.Handled) return;
+            ((KeyTextBox)TextBox).Press(e);
+            if (e.Handled) return;
             if (e.KeyChar == '\b')
             {
                 if (TextBox.Text.Length > 0) TextBox.Text = TextBox.Text.Substring(0, TextBox.Text.Length - 1);

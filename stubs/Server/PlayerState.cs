@@ -17,7 +17,7 @@ namespace Server
         public long GameGold = Settings.GameGold;
         public int MapIndex = Settings.MapIndex;
         public Point Location = Settings.Location;
-        public Stats Stats = new Stats();
+        public Stats Stats = new Stats { [Stat.DropRate] = 25, [Stat.Drops] = 25 };
         public ClientUserItem[] Inventory = new ClientUserItem[Globals.InventorySize];
         public ClientUserItem[] Equipment = new ClientUserItem[Globals.EquipmentSize];
         public List<ClientUserMagic> Magics = new List<ClientUserMagic>();

@@ -13,6 +13,7 @@ namespace Client.Scenes.Views
         public override bool AutomaticVisibility => false;
 
         public DXItemGrid Grid;
+        public DXButton AtlasButton;
 
         public InventoryDialog()
         {
@@ -26,6 +27,11 @@ namespace Client.Scenes.Views
             };
             SetClientSize(Grid.Size);
             Grid.Location = ClientArea.Location;
+
+            AtlasButton = new DXButton { Parent = this, Label = { Text = CEnvir.Language.InventoryDialogHadesAtlasButtonHint }, Hint = CEnvir.Language.InventoryDialogHadesAtlasButtonHint };
+            AtlasButton.Location = new Point(ClientArea.Right - AtlasButton.Size.Width, ClientArea.Bottom + Margin);
+            AtlasButton.MouseClick += (o, e) => GameScene.Game.AtlasBox.Visible = !GameScene.Game.AtlasBox.Visible;
+            Size = new Size(Size.Width, AtlasButton.Location.Y + AtlasButton.Size.Height + Margin);
         }
     }
 }

@@ -174,6 +174,7 @@ namespace Client.Scenes.Views
                 {
                     if (_rows[idx].Monster != null) BindRightPanel(_rows[idx].Monster);
                 };
+                _rows[idx].MouseDoubleClick += (o, e) => { if (_rows[idx].Monster != null) GameScene.Game?.MonsterDropItemsBox.Bind(_rows[idx].Monster); };
                 _rows[idx].MouseWheel += (o, e) => _scroll?.DoMouseWheel(o, e);
             }
 
