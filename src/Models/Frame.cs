@@ -22,7 +22,6 @@ namespace Client.Models
         public static Dictionary<MirAnimation, Frame> DefaultMonster = new Dictionary<MirAnimation, Frame>
         {
             [MirAnimation.Standing] = new Frame(0, 4, 10, TimeSpan.FromMilliseconds(500)),
-            [MirAnimation.Walking] = new Frame(80, 6, 10, TimeSpan.FromMilliseconds(100)),
         };
     }
 

@@ -10,10 +10,9 @@ namespace Client.Models
         public int BodyShape;
         public float Scale = 1F;
         public Color DrawColour = Color.White;
-        public ObjectAction CurrentAction;
-        public Frame CurrentFrame;
-        public int FrameIndex;
-        public DateTime FrameStart;
+        private Frame CurrentFrame;
+        private int FrameIndex;
+        private DateTime FrameStart;
 
         public int BodyFrame => CurrentFrame == null ? -1 : BodyShape * 1000 + CurrentFrame.StartIndex + CurrentFrame.OffSet * (int)Direction + FrameIndex;
 
@@ -22,12 +21,12 @@ namespace Client.Models
             CEnvir.LibraryList.TryGetValue(LibraryFile.Monster, out BodyLibrary);
         }
 
+        /// <summary>Previews only stand: every action plays the standing frames in its direction.</summary>
         public void SetAnimation(ObjectAction action)
         {
             if (BodyLibrary == null) UpdateLibraries();
-            CurrentAction = action;
             Direction = action.Direction;
-            CurrentFrame = FrameSet.DefaultMonster[action.Action == MirAction.Moving ? MirAnimation.Walking : MirAnimation.Standing];
+            CurrentFrame = FrameSet.DefaultMonster[MirAnimation.Standing];
             FrameIndex = 0;
             FrameStart = CEnvir.Now;
         }
