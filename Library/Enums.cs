@@ -23,7 +23,7 @@ namespace Library
 
     public enum ItemType : byte { Nothing, Consumable, Weapon, Armour, Helmet, Necklace, Bracelet, Ring, Shoes, Book, Ore, SkillStone, CraftingIngredient, HorseFeed, HorseRune, Stances, Gem, Costume }
 
-    public enum ItemEffect : byte { None, Gold, Experience, Recipe, NPCRecipe, HideEquipRSlot1 }
+    public enum ItemEffect : byte { None, Gold, Experience, Recipe, NPCRecipe, HideEquipRSlot1, UniversalTeleport }
 
     public enum Rarity : byte { Common, Superior, Refined, Elite, Epic, Legendary, Heroic, Mythical }
 

@@ -119,6 +119,7 @@ namespace Library
             if (type == typeof(string)) return cell.Replace("\\n", "\n");
             if (type == typeof(Color)) return ColorTranslator.FromHtml(cell);
             if (type == typeof(DateTime)) return DateTime.Parse(cell, CultureInfo.InvariantCulture);
+            if (type == typeof(Point)) return new Point(int.Parse(cell.Split(',')[0]), int.Parse(cell.Split(',')[1]));
             if (type == typeof(TimeSpan)) return TimeSpan.Parse(cell, CultureInfo.InvariantCulture);
             if (type == typeof(Stats))
             {

@@ -152,4 +152,54 @@ namespace Library.Network.ServerPackets
         public uint ObjectID;
         public int PageIndex;
     }
+
+    public sealed class GuildInfo : Packet
+    {
+        public ClientGuildInfo Guild;
+    }
+
+    /// <summary>Answers GuildShopBuy; a bought item lands in InventorySlot.</summary>
+    public sealed class GuildShopBuy : Packet
+    {
+        public int Slot;
+        public bool Success;
+        public string Message;
+        public int InventorySlot;
+        public ClientUserItem Item;
+    }
+
+    /// <summary>The player's master/student state; Message says what happened, e.g. why a request was refused.</summary>
+    public sealed class MasterInfo : Packet
+    {
+        public ClientPlayerInfo Master;
+        public ClientPlayerInfo Student;
+        public TimeSpan MasterDuration;
+        public TimeSpan StudentDuration;
+        public decimal Experience;
+        public int StudentCount;
+        public bool AllowMaster;
+        public string Message;
+    }
+
+    /// <summary>Answers the use of a teleport scroll with the routes it offers.</summary>
+    public sealed class UniversalTeleportList : Packet
+    {
+        public List<ClientUniversalTeleportInfo> Routes;
+    }
+
+    /// <summary>Answers UniversalTeleportSelect: on success the player is on MapIndex and the scroll's slot holds Scroll.</summary>
+    public sealed class UniversalTeleport : Packet
+    {
+        public bool Success;
+        public string Message;
+        public int MapIndex;
+        public Point Location;
+        public int ScrollSlot;
+        public ClientUserItem Scroll;
+    }
+
+    public sealed class Announcement : Packet
+    {
+        public string Text;
+    }
 }

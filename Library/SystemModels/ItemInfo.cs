@@ -64,6 +64,7 @@ namespace Library.SystemModels
         public int RequiredGuildLevel { get; set; }
         public long RequiredMemberContribution { get; set; }
         public bool IsGuildBoost { get; set; }
+        public GuildBoostInfo Boost { get; set; }
     }
 
     public sealed class GuildBoostInfo : DBObject

@@ -8,6 +8,7 @@ namespace Library.SystemModels
         public NPCCategory Category { get; set; }
         public MapRegion Region { get; set; }
         public NPCPage EntryPage { get; set; }
+        public System.Drawing.Point Location { get; set; }
     }
 
     public sealed class NPCPage : DBObject

@@ -10,7 +10,7 @@ namespace Client.Controls
     /// <summary>
     /// One item slot of a grid (ItemGrid[Slot]). Clicking a cell picks its item up (SelectedCell and
     /// GameScene.MouseItem); clicking another cell moves it there, or, in a Linked grid, links the
-    /// picked cell into it. A linked cell shows the item of the cell it links to; that source cell is
+    /// picked cell into it; a right click on an inventory cell uses its item. A linked cell shows the item of the cell it links to; that source cell is
     /// Locked while the server works on it.
     /// </summary>
     public class DXItemCell : DXControl
@@ -93,6 +93,12 @@ namespace Client.Controls
                 if (!AllowLink || (Grid != null && !Grid.AllowLink) || SelectedCell.Item == null) return;
                 Link = SelectedCell;
                 Select(null);
+                return;
+            }
+
+            if (e.Button == MouseButtons.Right)
+            {
+                if (GridType == GridType.Inventory && Item != null && !Locked) CEnvir.Enqueue(new ItemUse { Link = new CellLinkInfo { GridType = GridType, Slot = Slot, Count = 1 } });
                 return;
             }
 
