@@ -1,4 +1,5 @@
 using Client.Scenes;
+using Client.Scenes.Views;
 using Library;
 using S = Library.Network.ServerPackets;
 
@@ -28,19 +29,17 @@ namespace Client.Envir
             GameScene game = GameScene.Game;
             if (game == null) return;
             if (!string.IsNullOrEmpty(p.Message)) game.ReceiveChat(p.Message, MessageType.System);
-            game.MasterBox.AllowMaster = p.AllowMaster;
-            game.MasterBox.StudentCount = p.StudentCount;
-            if (p.Master == null && p.Student == null)
-            {
-                game.MasterBox.Clear();
-                return;
-            }
-            game.MasterBox.Master = p.Master;
-            game.MasterBox.Student = p.Student;
-            game.MasterBox.MasterDuration = p.MasterDuration;
-            game.MasterBox.StudentDuration = p.StudentDuration;
-            game.MasterBox.Experience = p.Experience;
-            game.MasterBox.UpdateInterface();
+            MasterDialog box = game.MasterBox;
+            box.AllowMaster = p.AllowMaster;
+            box.StudentCount = p.StudentCount;
+            box.Master = p.Master;
+            box.Student = p.Student;
+            box.MasterDuration = p.MasterDuration;
+            box.StudentDuration = p.StudentDuration;
+            box.Experience = p.Experience;
+            // With neither relationship left the window is cleared; otherwise it shows the new state.
+            if (p.Master == null && p.Student == null) box.Clear();
+            else box.UpdateInterface();
         }
 
         public void Process(S.UniversalTeleportList p)
