@@ -36,6 +36,7 @@ namespace Server
             if (refusal != null)
             {
                 Enqueue(new S.GuildShopBuy { Slot = p.Slot, Message = refusal, InventorySlot = -1 });
+                Enqueue(new S.GuildInfo { Guild = guild });
                 return;
             }
 
