@@ -116,11 +116,13 @@ namespace Server
             Enqueue(GetMasterInfo(message));
         }
 
-        /// <summary>Using a teleport scroll answers with the routes away from the player's map; other items are not used here.</summary>
-        public void Process(C.ItemUse p)
+        public void Process(C.ItemUse p) => UseTeleportScroll(p);
+
+        /// <summary>Using a teleport scroll answers with the routes away from the player's map; false for any other item.</summary>
+        private bool UseTeleportScroll(C.ItemUse p)
         {
             ClientUserItem item = p.Link == null ? null : Player.GetGrid(p.Link.GridType)?.ElementAtOrDefault(p.Link.Slot);
-            if (p.Link?.GridType != GridType.Inventory || item?.Info?.ItemEffect != ItemEffect.UniversalTeleport) return;
+            if (p.Link?.GridType != GridType.Inventory || item?.Info?.ItemEffect != ItemEffect.UniversalTeleport) return false;
             Player.TeleportScrollSlot = p.Link.Slot;
             Enqueue(new S.UniversalTeleportList
             {
@@ -134,6 +136,7 @@ namespace Server
                     ProgressionRebirth = x.ProgressionRebirth,
                 }).ToList(),
             });
+            return true;
         }
 
         /// <summary>Moves the player to the route's map if the scroll is still there and the player meets the route's level and rebirth; only then is the scroll used up.</summary>
