@@ -201,6 +201,8 @@ namespace Library.Network.ServerPackets
     public sealed class Announcement : Packet
     {
         public string Text;
+    }
+
     /// <summary>An anti-bot check: a captcha picture (4 bytes a pixel, rows packed) of a code to type within Seconds.</summary>
     public sealed class AntiBotChallenge : Packet
     {
