@@ -42,7 +42,8 @@ namespace Library
         Holy, Freezing,
         FireAttack, IceAttack, LightningAttack, WindAttack, HolyAttack, DarkAttack, PhantomAttack,
         FireResistance, IceResistance, LightningResistance, WindResistance, HolyResistance, DarkResistance, PhantomResistance, PhysicalResistance,
-        ExperienceRate, DropRate, GoldRate, Drops
+        ExperienceRate, DropRate, GoldRate, Drops,
+        DCRate, MCRate, SCRate, HPRate, PhysicalDefenseRate, MagicDefenseRate, Block, Evasion, MagicSpeed, MonsterExpRate, MonsterDropRate, MonsterGoldRate, IntegralRate, FamePointRate
     }
 
     public enum MagicSchool : byte { None, Passive, Active, Toggle, Fire, Ice, Storm, Wind, Holy, Curse, Summon, Blade, Survival, Assassination, Shadow, Horse }

@@ -152,4 +152,24 @@ namespace Library.Network.ServerPackets
         public uint ObjectID;
         public int PageIndex;
     }
+
+    /// <summary>The player's horse, stable and the currencies horse services cost; sent on entering and after each horse action.</summary>
+    public sealed class HorseInfo : Packet
+    {
+        public HorseType Horse;
+        public HorseType StableHorse;
+        public int HorseUnlockMask;
+        public string HorseName;
+        public ClientBuffInfo Buff;
+        public List<ClientUserCurrency> Currencies;
+    }
+
+    /// <summary>A cell's item after a horse action (feed, rune upgrade, items given); the client unlocks its cells.</summary>
+    public sealed class HorseItemChanged : Packet
+    {
+        public GridType Grid;
+        public int Slot;
+        public ClientUserItem Item;
+        public bool Success;
+    }
 }

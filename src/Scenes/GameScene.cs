@@ -18,7 +18,7 @@ namespace Client.Scenes
 
         public UserObject User;
         public ClientUserItem[] Inventory = new ClientUserItem[Globals.InventorySize];
-        public ClientUserItem[] Equipment = new ClientUserItem[Globals.EquipmentSize];
+        public ClientUserItem[] Equipment = new ClientUserItem[Math.Max(Globals.EquipmentSize, 29)];
         public bool Observer;
         public ClientUserItem MouseItem;
         public MagicInfo MouseMagic;
@@ -105,7 +105,7 @@ namespace Client.Scenes
 
         public ClientUserItem[] GetGrid(GridType grid)
         {
-            return grid == GridType.Inventory ? Inventory : grid == GridType.Equipment ? Equipment : null;
+            return grid == GridType.Inventory ? Inventory : grid == GridType.Equipment || grid == GridType.HorseEquipment ? Equipment : null;
         }
 
         /// <summary>After the server changed items: every cell shows its item again, and no cell stays locked.</summary>

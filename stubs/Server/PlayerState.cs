@@ -19,12 +19,12 @@ namespace Server
         public Point Location = Settings.Location;
         public Stats Stats = new Stats();
         public ClientUserItem[] Inventory = new ClientUserItem[Globals.InventorySize];
-        public ClientUserItem[] Equipment = new ClientUserItem[Globals.EquipmentSize];
+        public ClientUserItem[] Equipment = new ClientUserItem[Math.Max(Globals.EquipmentSize, 29)];
         public List<ClientUserMagic> Magics = new List<ClientUserMagic>();
 
         public ClientUserItem[] GetGrid(GridType grid)
         {
-            return grid == GridType.Inventory ? Inventory : grid == GridType.Equipment ? Equipment : null;
+            return grid == GridType.Inventory ? Inventory : grid == GridType.Equipment || grid == GridType.HorseEquipment ? Equipment : null;
         }
 
         public S.StartInformation GetStartInformation()

@@ -1,5 +1,6 @@
 using Client.Controls;
 using Client.Envir;
+using Client.Scenes.Views.Character;
 using Client.UserModels;
 using Library;
 
@@ -29,6 +30,22 @@ namespace Client.Scenes.Views
                     Slot = i,
                     Hint = ((EquipmentSlot)i).ToString(),
                 };
+        }
+
+        /// <summary>Over the doll: each equipped item's effect and the fame aura of the emblem's shape (blank without art).</summary>
+        protected override void DrawChildControls()
+        {
+            base.DrawChildControls();
+            Point doll = new Point(DisplayArea.X + ClientArea.X, DisplayArea.Y + ClientArea.Y);
+            foreach (ClientUserItem item in GameScene.Game.Equipment)
+                if (item?.Info != null) DrawEffect(ItemEffectDecider.GetItemEffectImageOrNull(item.Info.ItemType, item.Info.Shape, out int x, out int y), doll, x, y);
+            ClientUserItem emblem = GameScene.Game.Equipment[(int)EquipmentSlot.Emblem];
+            if (emblem?.Info != null) DrawEffect(FameEffectDecider.GetFameEffectImageOrNull(emblem.Info.Shape, out int fx, out int fy), doll, fx, fy);
+        }
+
+        private void DrawEffect(MirImage image, Point doll, int x, int y)
+        {
+            if (image != null) PresentTexture(image.Image, null, new Rectangle(doll.X + x, doll.Y + y, image.Width, image.Height), Color.White, this);
         }
     }
 }

@@ -1,0 +1,34 @@
+// Stands in for the game server's admin console: horse commands.
+using Library;
+using S = Library.Network.ServerPackets;
+
+namespace Server
+{
+    public static partial class Commands
+    {
+        /// <summary>stables / runeupgrade: shows the player that NPC page, as clicking the NPC would.</summary>
+        public static void Stables(string[] args) => PushPage(NPCDialogType.Stables);
+
+        public static void RuneUpgrade(string[] args) => PushPage(NPCDialogType.HorseRuneUpgrade);
+
+        private static void PushPage(NPCDialogType type)
+        {
+            int page = Globals.NPCPageList.Binding.First(x => x.DialogType == type).Index;
+            foreach (PlayerConnection connection in SEnvir.Connections) connection.Enqueue(new S.NPCResponse { PageIndex = page });
+        }
+
+        /// <summary>tame Red: the player tames that mount if its gate allows (rebirth 0, the player's level).</summary>
+        public static void Tame(string[] args)
+        {
+            HorseType horse = (HorseType)Enum.Parse(typeof(HorseType), args[0], true);
+            if (!HorseProgressionRules.CanTame(horse, 0, SEnvir.Player.Level))
+            {
+                HorseProgressionGate gate = HorseProgressionRules.GetGate(horse);
+                SEnvir.Log($"Refused: {horse} needs R{gate.MinimumRebirth} level {gate.MinimumLevel}; the player is R0 level {SEnvir.Player.Level}.");
+                return;
+            }
+            SEnvir.Player.HorseUnlockMask |= HorseProgressionRules.Bit(horse);
+            foreach (PlayerConnection connection in SEnvir.Connections) connection.SendHorseInfo();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stands in for the sound device: there is no sound here, so playing a sound does nothing.
+using Library;
+
+namespace Client.Envir
+{
+    public static class DXSoundManager
+    {
+        public static void Play(SoundIndex index)
+        {
+        }
+    }
+}
