@@ -668,7 +668,7 @@ namespace Client.Scenes.Views
             // Experience bar using GameInter image 4310
             CEnvir.LibraryList.TryGetValue(LibraryFile.GameInter, out _gameInter);
 
-            Size expSize = (_gameInter != null) ? _gameInter.GetSize(4310) : new Size(152, 17);
+            Size expSize = (_gameInter != null && !_gameInter.GetSize(4310).IsEmpty) ? _gameInter.GetSize(4310) : new Size(152, 17);
 
             ExpFrame = new DXControl
             {
