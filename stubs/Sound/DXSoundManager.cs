@@ -1,4 +1,4 @@
-// Stands in for the sound device: there is no sound here, so playing a sound does nothing.
+// Stands in for the sound device: there is no audio here, so playing a sound does nothing.
 using Library;
 
 namespace Client.Envir

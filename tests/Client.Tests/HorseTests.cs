@@ -39,6 +39,8 @@ namespace Client.Tests
             DXControl.ActiveScene = null;
         }
 
+        private static int ticks;
+
         private static void Pump(Func<bool> done)
         {
             for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
@@ -47,7 +49,7 @@ namespace Client.Tests
                 CEnvir.ProcessConnection();
             }
             Assert.True(done());
-            CEnvir.Now = DateTime.Now.AddSeconds(1);
+            CEnvir.Now = DateTime.Now.AddSeconds(++ticks); // past the windows' refresh throttles
             DXControl.ProcessScene();
         }
 
