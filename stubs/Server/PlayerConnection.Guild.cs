@@ -116,8 +116,6 @@ namespace Server
             Enqueue(GetMasterInfo(message));
         }
 
-        public void Process(C.ItemUse p) => UseTeleportScroll(p);
-
         /// <summary>Using a teleport scroll answers with the routes away from the player's map; false for any other item.</summary>
         private bool UseTeleportScroll(C.ItemUse p)
         {
