@@ -53,12 +53,25 @@ namespace Client
                 DXControl.ProcessScene();
                 RenderingPipelineManager.BeginFrame();
                 DXControl.DrawScene();
+                if (DXControl.ActiveScene == null) DrawConnectionMessage();
                 RenderingPipelineManager.EndFrame();
             }
             catch (Exception ex)
             {
                 CEnvir.SaveError(ex.ToString());
             }
+        }
+
+        private static DXLabel ConnectionLabel;
+
+        /// <summary>Before the game starts, the connection's state shows in the middle of the window too.</summary>
+        private static void DrawConnectionMessage()
+        {
+            if (string.IsNullOrEmpty(CEnvir.ConnectionMessage)) return;
+            ConnectionLabel ??= new DXLabel { ForeColour = Color.White, IsControl = false };
+            ConnectionLabel.Text = CEnvir.ConnectionMessage;
+            ConnectionLabel.Location = new Point((Config.GameSize.Width - ConnectionLabel.Size.Width) / 2, Config.GameSize.Height / 2);
+            ConnectionLabel.Draw();
         }
     }
 }

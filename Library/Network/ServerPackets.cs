@@ -152,4 +152,27 @@ namespace Library.Network.ServerPackets
         public uint ObjectID;
         public int PageIndex;
     }
+
+    /// <summary>Objects in the player's view: an NPC, a monster, an item on the ground.</summary>
+    public sealed class ObjectNPC : Packet
+    {
+        public uint ObjectID;
+        public int NPCIndex;
+        public Point Location;
+    }
+
+    public sealed class ObjectMonster : Packet
+    {
+        public uint ObjectID;
+        public int MonsterIndex;
+        public Point Location;
+        public MirDirection Direction;
+    }
+
+    public sealed class ObjectItem : Packet
+    {
+        public uint ObjectID;
+        public ClientUserItem Item;
+        public Point Location;
+    }
 }

@@ -20,5 +20,7 @@ namespace Client.Envir
         public static string Language { get; set; } = "English";
         public static bool EscapeCloseAll { get; set; } = false;
         public static string HighlightedItems { get; set; } = string.Empty;
+        /// <summary>Compact loot piles: one item per pile of ground items, with its count.</summary>
+        public static bool GroundLootDense { get; set; } = true;
     }
 }
