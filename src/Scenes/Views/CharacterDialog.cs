@@ -18,6 +18,7 @@ namespace Client.Scenes.Views
         {
             Text = CEnvir.Language.CharacterCharacterTabLabel;
             SetClientSize(new Size(6 * DXItemCell.CellWidth, 3 * DXItemCell.CellHeight));
+            Location = new Point(Config.GameSize.Width - Size.Width - 10, 420);
             Grid = new DXItemCell[Math.Max(Globals.EquipmentSize, 29)];
             for (int i = 0; i < Globals.EquipmentSize; i++)
                 Grid[i] = new DXItemCell

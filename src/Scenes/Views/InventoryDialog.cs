@@ -26,6 +26,7 @@ namespace Client.Scenes.Views
             };
             SetClientSize(Grid.Size);
             Grid.Location = ClientArea.Location;
+            Location = new Point(Config.GameSize.Width - Size.Width - 10, 150);
         }
     }
 }

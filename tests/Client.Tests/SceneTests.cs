@@ -1,0 +1,108 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Client.Controls;
+using Client.Envir;
+using Client.Envir.Translations;
+using Client.Models;
+using Client.Scenes;
+using Library;
+using Library.SystemModels;
+using Server;
+
+namespace Client.Tests
+{
+    [Collection("Settings")]
+    public class SceneTests
+    {
+        private static ItemObject Item(uint id, int x, int y, Rarity rarity = Rarity.Common, string name = "Item") =>
+            new ItemObject { ObjectID = id, Name = name, CurrentLocation = new Point(x, y), Item = new ClientUserItem(new ItemInfo { Rarity = rarity }, 1) };
+
+        [Fact]
+        public void GroundItemsWithinTwoCellsChainIntoPilesLedByTheRarestWithTheMemberNearestTheMiddleAsAnchor()
+        {
+            ItemObject a = Item(5, 0, 0), b = Item(3, 2, 0), c = Item(4, 4, 0, Rarity.Epic, "b"), d = Item(2, 4, 1, Rarity.Epic, "A"), far = Item(1, 7, 0);
+            GroundLootPiles piles = new GroundLootPiles();
+            piles.Build(new[] { a, b, c, d, far });
+
+            Assert.Equal(2, piles.Groups.Count);
+            Assert.True(piles.TryGetPile(new Point(0, 0), out GroundLootPiles.Pile pile));
+            Assert.Equal(new[] { d, c, b, a }, pile.Items);
+            Assert.Same(d, pile.Representative);
+            Assert.Same(b, pile.Anchor);
+            Assert.True(piles.IsRepresentative(2));
+            Assert.False(piles.IsRepresentative(4));
+            Assert.True(piles.TryGetPile(1u, out GroundLootPiles.Pile single) && single.Items.Count == 1);
+            Assert.False(piles.TryGetPile(new Point(5, 5), out _));
+
+            piles.Build(null);
+            Assert.Empty(piles.Groups);
+        }
+
+        [Fact]
+        public void HighlightedItemsMatchTheSettingsListIgnoringCaseAndSpaces()
+        {
+            string old = Config.HighlightedItems;
+            try
+            {
+                Config.HighlightedItems = " Dragon Blade ,ruby,,";
+                Assert.True(ItemHighlights.Contains("dragonblade"));
+                Assert.True(ItemHighlights.Contains("RUBY"));
+                Assert.False(ItemHighlights.Contains("Gold"));
+                Assert.False(ItemHighlights.Contains(null));
+                Config.HighlightedItems = null;
+                Assert.False(ItemHighlights.Contains("Ruby"));
+            }
+            finally
+            {
+                Config.HighlightedItems = old;
+            }
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
+            {
+                CEnvir.Now = DateTime.Now;
+                CEnvir.ProcessConnection();
+            }
+        }
+
+        [Fact]
+        public void EnteringTheGameShowsTheViewAndAnItemPickedUpMovesIntoAnotherGrid()
+        {
+            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
+            CEnvir.Language ??= new EnglishMessages();
+            int oldPort = Config.Port;
+            CEnvir.ConnectionTime = DateTime.MinValue;
+            try
+            {
+                Config.Port = SEnvir.Start(0);
+                Pump(() => GameScene.Game?.MapControl.Objects.Count == 21);
+                GameScene game = GameScene.Game;
+                Assert.Equal(new[] { 6, 2, 1 }, game.MapControl.Piles.Groups.Select(x => x.Items.Count));
+                ClientUserItem potion = game.Inventory[0];
+                Assert.NotNull(potion);
+
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
+                game.InventoryBox.Grid.Grid[0].OnMouseClick(click);
+                Assert.Same(potion, game.MouseItem);
+                game.CharacterBox.Grid[(int)EquipmentSlot.Helmet].OnMouseClick(click);
+                Pump(() => game.Equipment[(int)EquipmentSlot.Helmet] != null);
+
+                Assert.Equal(potion.InfoIndex, game.Equipment[(int)EquipmentSlot.Helmet].InfoIndex);
+                Assert.Null(game.Inventory[0]);
+                Assert.Null(SEnvir.Player.Inventory[0]);
+                Assert.Null(DXItemCell.SelectedCell);
+            }
+            finally
+            {
+                SEnvir.Stop();
+                Config.Port = oldPort;
+                CEnvir.StartInformation = null;
+                CEnvir.Connection?.Disconnect();
+                CEnvir.Connection = null;
+                GameScene.Game?.Dispose();
+            }
+        }
+    }
+}
