@@ -174,6 +174,8 @@ namespace Library.Network.ServerPackets
         public uint ObjectID;
         public ClientUserItem Item;
         public Point Location;
+    }
+
     /// <summary>An anti-bot check: a captcha picture (4 bytes a pixel, rows packed) of a code to type within Seconds.</summary>
     public sealed class AntiBotChallenge : Packet
     {

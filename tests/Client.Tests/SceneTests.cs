@@ -74,6 +74,7 @@ namespace Client.Tests
             CEnvir.Language ??= new EnglishMessages();
             int oldPort = Config.Port;
             CEnvir.ConnectionTime = DateTime.MinValue;
+            DXControl.ActiveScene?.Dispose();
             try
             {
                 Config.Port = SEnvir.Start(0);
