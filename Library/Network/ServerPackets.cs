@@ -201,6 +201,27 @@ namespace Library.Network.ServerPackets
     public sealed class Announcement : Packet
     {
         public string Text;
+    /// <summary>Objects in the player's view: an NPC, a monster, an item on the ground.</summary>
+    public sealed class ObjectNPC : Packet
+    {
+        public uint ObjectID;
+        public int NPCIndex;
+        public Point Location;
+    }
+
+    public sealed class ObjectMonster : Packet
+    {
+        public uint ObjectID;
+        public int MonsterIndex;
+        public Point Location;
+        public MirDirection Direction;
+    }
+
+    public sealed class ObjectItem : Packet
+    {
+        public uint ObjectID;
+        public ClientUserItem Item;
+        public Point Location;
     }
 
     /// <summary>An anti-bot check: a captcha picture (4 bytes a pixel, rows packed) of a code to type within Seconds.</summary>

@@ -32,6 +32,7 @@ namespace Client.Scenes.Views
             AtlasButton.Location = new Point(ClientArea.Right - AtlasButton.Size.Width, ClientArea.Bottom + Margin);
             AtlasButton.MouseClick += (o, e) => GameScene.Game.AtlasBox.Visible = !GameScene.Game.AtlasBox.Visible;
             Size = new Size(Size.Width, AtlasButton.Location.Y + AtlasButton.Size.Height + Margin);
+            Location = new Point(Config.GameSize.Width - Size.Width - 10, 150);
         }
     }
 }
