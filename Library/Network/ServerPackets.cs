@@ -201,6 +201,8 @@ namespace Library.Network.ServerPackets
     public sealed class Announcement : Packet
     {
         public string Text;
+    }
+
     /// <summary>Objects in the player's view: an NPC, a monster, an item on the ground.</summary>
     public sealed class ObjectNPC : Packet
     {
