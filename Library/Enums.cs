@@ -23,7 +23,7 @@ namespace Library
 
     public enum ItemType : byte { Nothing, Consumable, Weapon, Armour, Helmet, Necklace, Bracelet, Ring, Shoes, Book, Ore, SkillStone, CraftingIngredient, HorseFeed, HorseRune, Stances, Gem, Costume }
 
-    public enum ItemEffect : byte { None, Gold, Experience, Recipe, NPCRecipe, HideEquipRSlot1 }
+    public enum ItemEffect : byte { None, Gold, Experience, Recipe, NPCRecipe, HideEquipRSlot1, UniversalTeleport }
 
     public enum Rarity : byte { Common, Superior, Refined, Elite, Epic, Legendary, Heroic, Mythical }
 
@@ -42,7 +42,8 @@ namespace Library
         Holy, Freezing,
         FireAttack, IceAttack, LightningAttack, WindAttack, HolyAttack, DarkAttack, PhantomAttack,
         FireResistance, IceResistance, LightningResistance, WindResistance, HolyResistance, DarkResistance, PhantomResistance, PhysicalResistance,
-        ExperienceRate, DropRate, GoldRate, Drops
+        ExperienceRate, DropRate, GoldRate, Drops,
+        DCRate, MCRate, SCRate, HPRate, PhysicalDefenseRate, MagicDefenseRate, Block, Evasion, MagicSpeed, MonsterExpRate, MonsterDropRate, MonsterGoldRate, IntegralRate, FamePointRate
     }
 
     public enum MagicSchool : byte { None, Passive, Active, Toggle, Fire, Ice, Storm, Wind, Holy, Curse, Summon, Blade, Survival, Assassination, Shadow, Horse }

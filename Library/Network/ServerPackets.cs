@@ -153,6 +153,152 @@ namespace Library.Network.ServerPackets
         public int PageIndex;
     }
 
+    public sealed class GuildInfo : Packet
+    {
+        public ClientGuildInfo Guild;
+    }
+
+    /// <summary>Answers GuildShopBuy; a bought item lands in InventorySlot.</summary>
+    public sealed class GuildShopBuy : Packet
+    {
+        public int Slot;
+        public bool Success;
+        public string Message;
+        public int InventorySlot;
+        public ClientUserItem Item;
+    }
+
+    /// <summary>The player's master/student state; Message says what happened, e.g. why a request was refused.</summary>
+    public sealed class MasterInfo : Packet
+    {
+        public ClientPlayerInfo Master;
+        public ClientPlayerInfo Student;
+        public TimeSpan MasterDuration;
+        public TimeSpan StudentDuration;
+        public decimal Experience;
+        public int StudentCount;
+        public bool AllowMaster;
+        public string Message;
+    }
+
+    /// <summary>Answers the use of a teleport scroll with the routes it offers.</summary>
+    public sealed class UniversalTeleportList : Packet
+    {
+        public List<ClientUniversalTeleportInfo> Routes;
+    }
+
+    /// <summary>Answers UniversalTeleportSelect: on success the player is on MapIndex and the scroll's slot holds Scroll.</summary>
+    public sealed class UniversalTeleport : Packet
+    {
+        public bool Success;
+        public string Message;
+        public int MapIndex;
+        public Point Location;
+        public int ScrollSlot;
+        public ClientUserItem Scroll;
+    }
+
+    public sealed class Announcement : Packet
+    {
+        public string Text;
+    }
+
+    /// <summary>Objects in the player's view: an NPC, a monster, an item on the ground.</summary>
+    public sealed class ObjectNPC : Packet
+    {
+        public uint ObjectID;
+        public int NPCIndex;
+        public Point Location;
+    }
+
+    public sealed class ObjectMonster : Packet
+    {
+        public uint ObjectID;
+        public int MonsterIndex;
+        public Point Location;
+        public MirDirection Direction;
+    }
+
+    public sealed class ObjectItem : Packet
+    {
+        public uint ObjectID;
+        public ClientUserItem Item;
+        public Point Location;
+    }
+
+    /// <summary>An anti-bot check: a captcha picture (4 bytes a pixel, rows packed) of a code to type within Seconds.</summary>
+    public sealed class AntiBotChallenge : Packet
+    {
+        public int ChallengeId;
+        public byte[] Pixels;
+        public int Width, Height, Seconds;
+    }
+
+    public sealed class AntiBotResult : Packet
+    {
+        public bool Success;
+        public string Message;
+    }
+
+    /// <summary>The player is jailed for Seconds; 0 means released.</summary>
+    public sealed class JailTime : Packet
+    {
+        public int Seconds;
+    }
+
+    /// <summary>Answers LevelMilestoneSelect.</summary>
+    public sealed class LevelMilestoneSelected : Packet
+    {
+        public string Message;
+    }
+
+    public sealed class MilestoneAchieved : Packet
+    {
+        public int MilestoneIndex;
+    }
+
+    /// <summary>Answers TowerRaidListRequest; ServerTime is what the rows count down from.</summary>
+    public sealed class TowerRaidList : Packet
+    {
+        public List<ClientTowerRaidInfo> Raids;
+        public DateTime ServerTime;
+    }
+
+    /// <summary>Answers CodexRequest: the player's codex entries and totals.</summary>
+    public sealed class CodexList : Packet
+    {
+        public List<ClientCodexInfo> Entries;
+        public int CompletedCount;
+        public int TotalCount;
+        public string TotalBonusText;
+    }
+
+    /// <summary>Answers BossTrackerRequest: every tracked monster, alive or dead, with its maps.</summary>
+    public sealed class BossTrackerList : Packet
+    {
+        public List<ClientBossTrackerInfo> Entries;
+    }
+
+    /// <summary>The player's horse, stable and the currencies horse services cost; sent on entering and after each horse action.</summary>
+    public sealed class HorseInfo : Packet
+    {
+        public HorseType Horse;
+        public HorseType StableHorse;
+        public int HorseUnlockMask;
+        public string HorseName;
+        public ClientBuffInfo Buff;
+        public List<ClientUserCurrency> Currencies;
+    }
+
+    /// <summary>A cell's item after a horse action (feed, rune upgrade, items given); the client unlocks its cells.</summary>
+    public sealed class HorseItemChanged : Packet
+    {
+        public GridType Grid;
+        public int Slot;
+        public ClientUserItem Item;
+        public bool Success;
+    }
+
     /// <summary>Answers EventCalendarRequest: this week's entries and the server's time.</summary>
     public sealed class EventCalendarList : Packet
     {

@@ -18,7 +18,7 @@ namespace Client.Scenes
 
         public UserObject User;
         public ClientUserItem[] Inventory = new ClientUserItem[Globals.InventorySize];
-        public ClientUserItem[] Equipment = new ClientUserItem[Globals.EquipmentSize];
+        public ClientUserItem[] Equipment = new ClientUserItem[Math.Max(Globals.EquipmentSize, 29)];
         public bool Observer;
         public ClientUserItem MouseItem;
         public MagicInfo MouseMagic;
@@ -72,6 +72,8 @@ namespace Client.Scenes
 
             MenuBox.AddButton(CEnvir.Language.MenuDialogSettingsButtonLabel, () => MenuBox.ConfigBox.Visible = !MenuBox.ConfigBox.Visible);
             MenuBox.AddButton(CEnvir.Language.MenuDialogLeaveButtonLabel, () => CEnvir.Target.Close());
+
+            foreach (DXWindow window in Controls.OfType<DXWindow>().ToList()) window.LoadSettings();
         }
 
         partial void CreateActivityWindows();
@@ -105,7 +107,7 @@ namespace Client.Scenes
 
         public ClientUserItem[] GetGrid(GridType grid)
         {
-            return grid == GridType.Inventory ? Inventory : grid == GridType.Equipment ? Equipment : null;
+            return grid == GridType.Inventory ? Inventory : grid == GridType.Equipment || grid == GridType.HorseEquipment ? Equipment : null;
         }
 
         /// <summary>After the server changed items: every cell shows its item again, and no cell stays locked.</summary>

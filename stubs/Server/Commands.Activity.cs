@@ -10,11 +10,6 @@ namespace Server
     {
         private static readonly Random Random = new Random();
 
-        private static void Push(Library.Network.Packet p)
-        {
-            foreach (PlayerConnection con in SEnvir.Connections.ToArray()) con.Enqueue(p);
-        }
-
         /// <summary>kill MONSTER [COUNT]: the player kills a monster (index): activity progress, and gains, kill and loot reports while the hunt analyzer is on.</summary>
         public static void Kill(string[] args)
         {
