@@ -152,4 +152,38 @@ namespace Library.Network.ServerPackets
         public uint ObjectID;
         public int PageIndex;
     }
+
+    /// <summary>The player's rented appearances (item 0 = none) and the Game Gold left; sent on entering the game and after each rent or removal.</summary>
+    public sealed class AppearanceRentalState : Packet
+    {
+        public bool ArmourActive;
+        public int ArmourItemIndex;
+        public int ArmourShape;
+        public TimeSpan ArmourRemaining;
+        public bool WeaponActive;
+        public int WeaponItemIndex;
+        public int WeaponShape;
+        public TimeSpan WeaponRemaining;
+        public long GameGold;
+    }
+
+    /// <summary>Answers NPCSkillLevelUp: the magic as it now is, and the inventory after the stones were taken.</summary>
+    public sealed class NPCSkillLevelUp : Packet
+    {
+        public ClientUserMagic Magic;
+        public ClientUserItem[] Inventory;
+    }
+
+    public sealed class DisciplineInfo : Packet
+    {
+        public int Level;
+    }
+
+    /// <summary>Answers ExtractItemGems (an ItemGemList of the item follows): the gold and inventory afterwards.</summary>
+    public sealed class ItemGemsExtracted : Packet
+    {
+        public bool Success;
+        public long Gold;
+        public ClientUserItem[] Inventory;
+    }
 }
