@@ -185,6 +185,8 @@ namespace Library.Network.ServerPackets
         public bool Success;
         public long Gold;
         public ClientUserItem[] Inventory;
+    }
+
     /// <summary>An anti-bot check: a captcha picture (4 bytes a pixel, rows packed) of a code to type within Seconds.</summary>
     public sealed class AntiBotChallenge : Packet
     {
