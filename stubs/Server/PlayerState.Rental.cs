@@ -28,8 +28,8 @@ namespace Server
             }
             Add(12, 3);
             ClientUserItem sword = Add(2, 1);
-            if (sword != null) ItemGems[sword] = new List<ItemInfo> { Globals.Find(Globals.ItemInfoList, 15), Globals.Find(Globals.ItemInfoList, 20) };
-            Add(21, 2);
+            if (sword != null) ItemGems[sword] = new List<ItemInfo> { Globals.Find(Globals.ItemInfoList, 15), Globals.Find(Globals.ItemInfoList, 52) };
+            Add(53, 2);
         }
 
         public bool CanRent(ItemInfo info)
