@@ -16,15 +16,11 @@ namespace Server
             (8, 5, new Point(-6, 3)), (10, 1, new Point(-5, 4)),
             (2, 1, new Point(-2, 8)),
         };
-        public bool StartingItemsGiven;
-
-        /// <summary>The bag and equipment a new character starts with, given once.</summary>
-        public void GiveStartingItems()
+        /// <summary>The bag and equipment a new character starts with.</summary>
+        private void GiveStartingItems()
         {
-            if (StartingItemsGiven) return;
-            StartingItemsGiven = true;
             int[][] bag = { new[] { 7, 10 }, new[] { 3, 1 }, new[] { 6, 1 }, new[] { 8, 20 }, new[] { 15, 2 }, new[] { 12, 1 } };
-            for (int i = 0; i < bag.Length; i++) Inventory[i] = new ClientUserItem(Globals.Find(Globals.ItemInfoList, bag[i][0]), bag[i][1]);
+            foreach (int[] item in bag) AddItem(item[0], item[1]);
             Equipment[(int)EquipmentSlot.Weapon] = new ClientUserItem(Globals.Find(Globals.ItemInfoList, 2), 1);
             Equipment[(int)EquipmentSlot.Armour] = new ClientUserItem(Globals.Find(Globals.ItemInfoList, 5), 1);
         }

@@ -2,6 +2,7 @@
 // Each group adds its own state in PlayerState.<Group>.cs.
 using System.Drawing;
 using Library;
+using Library.SystemModels;
 using S = Library.Network.ServerPackets;
 
 namespace Server
@@ -21,6 +22,22 @@ namespace Server
         public ClientUserItem[] Inventory = new ClientUserItem[Globals.InventorySize];
         public ClientUserItem[] Equipment = new ClientUserItem[Math.Max(Globals.EquipmentSize, 29)];
         public List<ClientUserMagic> Magics = new List<ClientUserMagic>();
+
+        /// <summary>The character's starting bag, equipment and skills.</summary>
+        public PlayerState()
+        {
+            AddItem(Globals.ItemInfoList.Binding.FirstOrDefault(x => x.ItemEffect == ItemEffect.UniversalTeleport)?.Index ?? 0, 2);
+            GiveStartingItems();
+            GiveStartingRentalItems();
+        }
+
+        /// <summary>Puts the item into the first free bag slot; null when there is no such item or no room.</summary>
+        public ClientUserItem AddItem(int index, long count)
+        {
+            ItemInfo info = Globals.Find(Globals.ItemInfoList, index);
+            int slot = Array.IndexOf(Inventory, null);
+            return info == null || slot < 0 ? null : Inventory[slot] = new ClientUserItem(info, count);
+        }
 
         public ClientUserItem[] GetGrid(GridType grid)
         {
