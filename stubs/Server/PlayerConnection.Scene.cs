@@ -18,7 +18,6 @@ namespace Server
         /// </summary>
         partial void EnterGameScene()
         {
-            Player.GiveStartingItems();
             Point at = Player.Location;
             Player.NPCsInView.Clear();
             int n = 0;

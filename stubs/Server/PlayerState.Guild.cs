@@ -32,12 +32,6 @@ namespace Server
         /// <summary>The inventory slot of the scroll last used; -1 when none.</summary>
         public int TeleportScrollSlot = -1;
 
-        public PlayerState()
-        {
-            ItemInfo scroll = Globals.ItemInfoList.Binding.FirstOrDefault(x => x.ItemEffect == ItemEffect.UniversalTeleport);
-            if (scroll != null) Inventory[0] = new ClientUserItem(scroll, 2);
-        }
-
         public int FreeInventorySlot() => Array.IndexOf(Inventory, null);
     }
 }
