@@ -152,4 +152,19 @@ namespace Library.Network.ServerPackets
         public uint ObjectID;
         public int PageIndex;
     }
+
+    /// <summary>Answers NPCCrafting, NPCRecycle and MaterialExchangeExecute: the bag and currencies after the change, or why it was refused.</summary>
+    public sealed class CraftingResult : Packet
+    {
+        public bool Success;
+        public string Message;
+        public ClientUserItem[] Inventory;
+        public List<ClientUserCurrency> Currencies;
+    }
+
+    /// <summary>Answers MaterialExchangeRequest (and follows each exchange): the NPC's exchanges with what the player owns.</summary>
+    public sealed class MaterialExchangeList : Packet
+    {
+        public List<ClientMaterialExchangeInfo> Entries;
+    }
 }
