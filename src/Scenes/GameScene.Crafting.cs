@@ -15,10 +15,10 @@ namespace Client.Scenes
 
         partial void CreateCraftingWindows()
         {
-            NPCCraftingBox = new NPCCraftingWindow { Parent = this, Visible = false };
-            NPCRecycleBox = new NPCRecycleWindow { Parent = this, Visible = false };
-            MaterialExchangeBox = new MaterialExchangeDialog { Parent = this, Visible = false };
-            CraftingRecipeBox = new CraftingRecipeDialog { Parent = this, Visible = false };
+            NPCCraftingBox = new NPCCraftingWindow { Parent = this, Visible = false, Location = new Point(320, 40) };
+            NPCRecycleBox = new NPCRecycleWindow { Parent = this, Visible = false, Location = new Point(320, 40) };
+            MaterialExchangeBox = new MaterialExchangeDialog { Parent = this, Visible = false, Location = new Point(240, 40) };
+            CraftingRecipeBox = new CraftingRecipeDialog { Parent = this, Visible = false, Location = new Point(320, 40) };
             MenuBox.AddButton(CEnvir.Language.CraftingRecipesTitle, () => CraftingRecipeBox.Visible = !CraftingRecipeBox.Visible);
         }
 

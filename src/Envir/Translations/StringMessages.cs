@@ -1878,11 +1878,11 @@ namespace Client.Envir.Translations
         public virtual string CraftingFavouriteLabel { get; set; }
         public virtual string CraftingCraftButtonLabel { get; set; }
         public virtual string CraftingOpenRecipesButtonLabel { get; set; }
-        public virtual string CraftingRecipesTitle { get; set; }
+        public virtual string CraftingRecipesTitle { get; set; } = "Crafting Recipes";
         public virtual string CraftingProgressTitle { get; set; }
-        public virtual string CraftingRecipeListLabel { get; set; }
-        public virtual string CraftingResultLabel { get; set; }
-        public virtual string CraftingRequiredMaterialsLabel { get; set; }
+        public virtual string CraftingRecipeListLabel { get; set; } = "Recipes";
+        public virtual string CraftingResultLabel { get; set; } = "Result";
+        public virtual string CraftingRequiredMaterialsLabel { get; set; } = "Required Materials";
         public virtual string CraftingRequiredLevelTitleLabel { get; set; }
         public virtual string CraftingRequiredGoldTitleLabel { get; set; }
         public virtual string CraftingExperienceRewardTitleLabel { get; set; }

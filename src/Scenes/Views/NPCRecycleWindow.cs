@@ -93,6 +93,7 @@ namespace Client.Scenes.Views
             HelpLabel = new DXLabel
             {
                 Parent = this,
+                AutoSize = false,
                 Text = CEnvir.Language.NPCRecycleHelpText,
                 ForeColour = Color.Gainsboro,
                 Outline = true,
@@ -190,6 +191,7 @@ namespace Client.Scenes.Views
             StatusLabel = new DXLabel
             {
                 Parent = this,
+                AutoSize = false,
                 Text = string.Empty,
                 ForeColour = Color.LightGray,
                 Outline = true,
