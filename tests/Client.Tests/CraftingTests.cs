@@ -1,0 +1,190 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Client.Controls;
+using Client.Envir;
+using Client.Envir.Translations;
+using Client.Scenes;
+using Client.Scenes.Views;
+using Library;
+using Library.SystemModels;
+using Server;
+using C = Library.Network.ClientPackets;
+
+namespace Client.Tests
+{
+    /// <summary>The crafting windows against the server stand-in, which starts the player with recipes, materials and crafted items.</summary>
+    [Collection("Settings")]
+    public class CraftingTests : IDisposable
+    {
+        private readonly int oldPort = Config.Port;
+        private GameScene Game => GameScene.Game;
+
+        public CraftingTests()
+        {
+            CEnvir.Language ??= new EnglishMessages();
+            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
+            CEnvir.ConnectionTime = DateTime.MinValue;
+            Config.Port = SEnvir.Start(0);
+            Pump(() => Game?.Inventory[8] != null);
+        }
+
+        public void Dispose()
+        {
+            SEnvir.Stop();
+            Pump(() => CEnvir.Connection == null);
+            Config.Port = oldPort;
+            CEnvir.StartInformation = null;
+            DXControl.ActiveScene?.Dispose();
+            DXControl.ActiveScene = null;
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
+            {
+                CEnvir.Now = DateTime.Now;
+                CEnvir.ProcessConnection();
+            }
+            Assert.True(done());
+        }
+
+        private static void Click(DXControl control) => control.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+
+        private static int Ticks;
+
+        /// <summary>Runs a window's frame far enough past its last that its throttled refresh runs.</summary>
+        private static void Tick(DXControl window)
+        {
+            CEnvir.Now = DateTime.Now.AddMinutes(++Ticks);
+            window.Process();
+        }
+
+        private static DXButton Button(DXControl window, string text) => window.Controls.OfType<DXButton>().Single(x => x.Label.Text == text);
+
+        private void Link(int slot, DXItemGrid grid)
+        {
+            Click(Game.InventoryBox.Grid.Grid[slot]);
+            Click(grid.Grid[0]);
+        }
+
+        private void Npc(int page, Func<bool> open)
+        {
+            SEnvir.CommandQueue.Enqueue($"npc {page}");
+            Pump(open);
+        }
+
+        private long Count(int itemIndex) => Game.Inventory.Where(x => x?.InfoIndex == itemIndex).Sum(x => x.Count);
+
+        private long Gold => Game.User.GetCurrency(Globals.CurrencyInfoList.Binding.First(x => x.Type == CurrencyType.Gold)).Amount;
+
+        [Fact]
+        public void CraftingALinkedRecipeTakesIngredientsExtraAndGoldAndGivesTheResult()
+        {
+            Npc(1, () => Game.NPCCraftingBox.Visible);
+            NPCCraftingWindow window = Game.NPCCraftingBox;
+            Link(0, window.RecipeCell);
+            Link(4, window.ExtraCell);
+            Tick(window);
+            Assert.Equal(1, window.Crafting.Index);
+            Click(Button(window, CEnvir.Language.NPCCraftingCraftButton));
+            Assert.True(Game.InventoryBox.Grid.Grid[0].Locked);
+
+            Pump(() => Gold == 200);
+            Assert.Equal((1L, 7L, 4L, 2L), (Count(11), Count(8), Count(9), Count(10)));
+            Assert.Equal(1, Game.Inventory[9].CraftingOriginIndex);
+            Assert.False(Game.InventoryBox.Grid.Grid[0].Locked);
+
+            // Now 200 gold of 800: the window refuses, and so does the stand-in when asked anyway.
+            Link(0, window.RecipeCell);
+            Link(4, window.ExtraCell);
+            Tick(window);
+            Assert.False(Button(window, CEnvir.Language.NPCCraftingCraftButton).Enabled);
+            Assert.Contains(window.Controls.OfType<DXLabel>(), x => x.Text == CEnvir.Language.NPCCraftingStatusNotEnoughCurrency);
+            CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = 0 }, Extra = new CellLinkInfo { GridType = GridType.Inventory, Slot = 4 } });
+            Pump(() => Game.ChatBox.Controls.OfType<DXLabel>().Any(x => x.Text == "Not enough Gold."));
+            Assert.Equal((1L, 7L, 200L), (Count(11), Count(8), Gold));
+        }
+
+        [Fact]
+        public void TheStandInRefusesACraftWithoutTheExtraItemOrTheIngredients()
+        {
+            SEnvir.Player.Gold = 100000;
+            CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = 0 }, Extra = new CellLinkInfo { GridType = GridType.Inventory, Slot = 3 } });
+            CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = 1 } });
+            Pump(() => Game.ChatBox.Controls.OfType<DXLabel>().Any(x => x.Text == "Not enough Dragon Scale."));
+            Assert.Contains(Game.ChatBox.Controls.OfType<DXLabel>(), x => x.Text == "Bring 1x Dragon Scale.");
+            Assert.Equal((2L, 12L, 100000L), (Count(11), Count(8), Gold));
+        }
+
+        [Fact]
+        public void RecipeDialogShowsOnlyTheRecipesDesignsWithHeldAndNeededCounts()
+        {
+            CraftingRecipeDialog dialog = Game.CraftingRecipeBox;
+            dialog.DesignTabs.SelectedTab = dialog.DesignTabs.Tabs.Last();
+            dialog.RecipeList.SelectItem(Globals.CraftingRecipeInfoList.Binding[1]);
+
+            Assert.Equal(new[] { true, true, false }, dialog.DesignTabs.Tabs.Select(x => x.TabButton.Visible));
+            Assert.Equal(1, ((CraftingDesignTab)dialog.DesignTabs.SelectedTab).Design);
+            DXLabel[] texts = dialog.DesignTabs.SelectedTab.Controls.Where(x => x.Visible).SelectMany(x => x.Controls.OfType<DXLabel>()).Where(x => x.Text.Length > 3).ToArray();
+            Assert.Equal(new[] { "Iron Ore   12 / 10", "Silk Thread   6 / 20" }, texts.Select(x => x.Text));
+            Assert.Equal(new[] { Color.White, Color.Red }, texts.Select(x => x.ForeColour));
+
+            CraftingRecipeInfo robe = Globals.CraftingRecipeInfoList.Binding[0];
+            Assert.Equal(new[] { 2, 2, 1 }, Enumerable.Range(1, 3).Select(x => CraftingRecipeDialog.GetDesignIngredients(robe, x).Count));
+            Assert.Empty(CraftingRecipeDialog.GetDesignIngredients(null, 1));
+            Assert.False(CraftingRecipeDialog.HasDesign(Globals.CraftingRecipeInfoList.Binding[1], 3));
+        }
+
+        [Fact]
+        public void RecyclingACraftedItemReturnsItsIngredientShareAndCleaningClearsNegativeResistance()
+        {
+            Npc(2, () => Game.NPCRecycleBox.Visible);
+            NPCRecycleWindow window = Game.NPCRecycleBox;
+            Link(6, window.ItemGrid);
+            Assert.Equal(2, window.ProfessionCrafting.Index);
+            Click(Button(window, CEnvir.Language.NPCRecycleButton));
+            Pump(() => Count(8) == 14);
+            Assert.Equal((8L, 0L), (Count(9), Count(5)));
+
+            // The robe's design returns nothing, so only cleaning is offered, and the stand-in refuses the recycle too.
+            Link(7, window.ItemGrid);
+            Assert.False(Button(window, CEnvir.Language.NPCRecycleButton).Enabled);
+            CEnvir.Enqueue(new C.NPCRecycle { Item = new CellLinkInfo { GridType = GridType.Inventory, Slot = 7, Count = 1 } });
+            Click(Button(window, CEnvir.Language.NPCRecycleCleanNegativeResButton));
+            Pump(() => Game.Inventory[7].AddedStats[Stat.MagicResist] == 0);
+            Assert.Contains(Game.ChatBox.Controls.OfType<DXLabel>(), x => x.Text == "Recycling it returns nothing.");
+            Assert.Equal(1, Game.Inventory[7].AddedStats[Stat.MaxAC]);
+        }
+
+        [Fact]
+        public void RecycleShareFollowsTheRecipePercentAndTheIngredientRarity()
+        {
+            ItemInfo ore = Globals.ItemInfoList.Binding.Single(x => x.Index == 8), thread = Globals.ItemInfoList.Binding.Single(x => x.Index == 9);
+            ItemInfo scale = Globals.ItemInfoList.Binding.Single(x => x.Index == 10), sword = Globals.ItemInfoList.Binding.Single(x => x.Index == 3);
+            Assert.Equal(0, PlayerConnection.RecycleRefund(sword, 10, 1, -1, 1));
+            Assert.Equal(2, PlayerConnection.RecycleRefund(sword, 10, 1, 0, 1));
+            Assert.Equal(2, PlayerConnection.RecycleRefund(sword, 10, 1, 50, 1));
+            Assert.Equal(1, PlayerConnection.RecycleRefund(sword, 10, 1, 15, 1));
+            Assert.Equal((2L, 1L, 0L), (PlayerConnection.RecycleRefund(ore, 10, 1, 50, 1), PlayerConnection.RecycleRefund(thread, 10, 1, 50, 1), PlayerConnection.RecycleRefund(scale, 10, 1, 50, 1)));
+            Assert.Equal(3, PlayerConnection.RecycleRefund(ore, 10, 3, 50, 2));
+        }
+
+        [Fact]
+        public void MaterialExchangeListsOwnedCountsAndExchangesOnlyWhatIsAffordable()
+        {
+            Npc(3, () => Game.MaterialExchangeBox.Controls.OfType<MaterialExchangeRow>().Count(x => x.Visible) == 3);
+            MaterialExchangeRow[] rows = Game.MaterialExchangeBox.Controls.OfType<MaterialExchangeRow>().Take(3).ToArray();
+            Assert.Equal(new[] { 12L, 6L, 3L }, rows.Select(x => x.Info.OwnedAmount));
+            Assert.Equal(new[] { true, true, false }, rows.Select(x => x.Controls.OfType<DXButton>().Single().Enabled));
+
+            Click(rows[1].Controls.OfType<DXButton>().Single());
+            Pump(() => rows[2].Info.OwnedAmount == 4);
+            Assert.Equal((2L, 4L), (Count(9), Count(10)));
+            Assert.False(rows[1].Controls.OfType<DXButton>().Single().Enabled);
+
+            CEnvir.Enqueue(new C.MaterialExchangeExecute { PageIndex = 3 });
+            Pump(() => Game.ChatBox.Controls.OfType<DXLabel>().Any(x => x.Text == "You need 5x Dragon Scale."));
+            Assert.Equal((4L, 1000L), (Count(10), Gold));
+        }
+    }
+}
