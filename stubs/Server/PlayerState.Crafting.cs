@@ -8,11 +8,12 @@ namespace Server
     {
         private bool CraftingItemsGiven;
 
-        /// <summary>A crafter's first visit: recipes, materials, and crafted items to recycle (once).</summary>
+        /// <summary>A crafter's first visit: recipes, materials, and crafted items to recycle (once), from the middle of the bag on.</summary>
         public void GiveCraftingItems()
         {
             if (CraftingItemsGiven) return;
             CraftingItemsGiven = true;
+            int slot = Inventory.Length / 2;
             foreach (ClientUserItem item in new[]
             {
                 new ClientUserItem { InfoIndex = 11, Count = 2 },
@@ -25,7 +26,10 @@ namespace Server
                 new ClientUserItem { InfoIndex = 6, Count = 1, ProfessionCraftingOriginIndex = 1, ProfessionCraftingOriginDesign = 2, AddedStats = new Stats { [Stat.MagicResist] = -2, [Stat.MaxAC] = 1 } },
                 new ClientUserItem { InfoIndex = 2, Count = 1 },
             })
-                BagAdd(item);
+            {
+                while (Inventory[slot] != null) slot++;
+                Inventory[slot] = item;
+            }
         }
 
         public ClientUserItem BagItem(CellLinkInfo link)

@@ -21,17 +21,23 @@ namespace Client.Tests
 
         public CraftingTests()
         {
+            CEnvir.Connection?.Disconnect();
+            CEnvir.Connection = null;
+            DXControl.ActiveScene?.Dispose();
+            DXControl.ActiveScene = null;
+            GameScene.Game = null;
             CEnvir.Language ??= new EnglishMessages();
             Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
             CEnvir.ConnectionTime = DateTime.MinValue;
             Config.Port = SEnvir.Start(0);
-            Pump(() => Game?.Inventory[8] != null);
+            Pump(() => Game?.Inventory.Any(x => x?.InfoIndex == 41) == true);
         }
 
         public void Dispose()
         {
             SEnvir.Stop();
-            Pump(() => CEnvir.Connection == null);
+            CEnvir.Connection?.Disconnect();
+            CEnvir.Connection = null;
             Config.Port = oldPort;
             CEnvir.StartInformation = null;
             DXControl.ActiveScene?.Dispose();
@@ -61,9 +67,12 @@ namespace Client.Tests
 
         private static DXButton Button(DXControl window, string text) => window.Controls.OfType<DXButton>().Single(x => x.Label.Text == text);
 
-        private void Link(int slot, DXItemGrid grid)
+        private int Slot(int itemIndex) => Array.FindIndex(Game.Inventory, x => x?.InfoIndex == itemIndex);
+
+        /// <summary>Picks the bag's first item of a kind up and puts it in a window's linked cell.</summary>
+        private void Link(int itemIndex, DXItemGrid grid)
         {
-            Click(Game.InventoryBox.Grid.Grid[slot]);
+            Click(Game.InventoryBox.Grid.Grid[Slot(itemIndex)]);
             Click(grid.Grid[0]);
         }
 
@@ -82,25 +91,25 @@ namespace Client.Tests
         {
             Npc(1, () => Game.NPCCraftingBox.Visible);
             NPCCraftingWindow window = Game.NPCCraftingBox;
-            Link(0, window.RecipeCell);
-            Link(4, window.ExtraCell);
+            Link(11, window.RecipeCell);
+            Link(10, window.ExtraCell);
             Tick(window);
             Assert.Equal(1, window.Crafting.Index);
             Click(Button(window, CEnvir.Language.NPCCraftingCraftButton));
-            Assert.True(Game.InventoryBox.Grid.Grid[0].Locked);
+            Assert.True(Game.InventoryBox.Grid.Grid[Slot(11)].Locked);
 
             Pump(() => Gold == 200);
             Assert.Equal((1L, 7L, 4L, 2L), (Count(11), Count(8), Count(9), Count(10)));
-            Assert.Equal(1, Game.Inventory[9].CraftingOriginIndex);
-            Assert.False(Game.InventoryBox.Grid.Grid[0].Locked);
+            Assert.Equal(new[] { 1, 1 }, Game.Inventory.Where(x => x?.InfoIndex == 3).Select(x => x.CraftingOriginIndex));
+            Assert.False(Game.InventoryBox.Grid.Grid[Slot(11)].Locked);
 
             // Now 200 gold of 800: the window refuses, and so does the stand-in when asked anyway.
-            Link(0, window.RecipeCell);
-            Link(4, window.ExtraCell);
+            Link(11, window.RecipeCell);
+            Link(10, window.ExtraCell);
             Tick(window);
             Assert.False(Button(window, CEnvir.Language.NPCCraftingCraftButton).Enabled);
             Assert.Contains(window.Controls.OfType<DXLabel>(), x => x.Text == CEnvir.Language.NPCCraftingStatusNotEnoughCurrency);
-            CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = 0 }, Extra = new CellLinkInfo { GridType = GridType.Inventory, Slot = 4 } });
+            CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = Slot(11) }, Extra = new CellLinkInfo { GridType = GridType.Inventory, Slot = Slot(10) } });
             Pump(() => Game.ChatBox.Controls.OfType<DXLabel>().Any(x => x.Text == "Not enough Gold."));
             Assert.Equal((1L, 7L, 200L), (Count(11), Count(8), Gold));
         }
@@ -109,8 +118,8 @@ namespace Client.Tests
         public void TheStandInRefusesACraftWithoutTheExtraItemOrTheIngredients()
         {
             SEnvir.Player.Gold = 100000;
-            CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = 0 }, Extra = new CellLinkInfo { GridType = GridType.Inventory, Slot = 3 } });
-            CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = 1 } });
+            CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = Slot(11) }, Extra = new CellLinkInfo { GridType = GridType.Inventory, Slot = Slot(9) } });
+            CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = Slot(41) } });
             Pump(() => Game.ChatBox.Controls.OfType<DXLabel>().Any(x => x.Text == "Not enough Dragon Scale."));
             Assert.Contains(Game.ChatBox.Controls.OfType<DXLabel>(), x => x.Text == "Bring 1x Dragon Scale.");
             Assert.Equal((2L, 12L, 100000L), (Count(11), Count(8), Gold));
@@ -140,20 +149,21 @@ namespace Client.Tests
         {
             Npc(2, () => Game.NPCRecycleBox.Visible);
             NPCRecycleWindow window = Game.NPCRecycleBox;
-            Link(6, window.ItemGrid);
+            Link(5, window.ItemGrid);
             Assert.Equal(2, window.ProfessionCrafting.Index);
             Click(Button(window, CEnvir.Language.NPCRecycleButton));
             Pump(() => Count(8) == 14);
             Assert.Equal((8L, 0L), (Count(9), Count(5)));
 
             // The robe's design returns nothing, so only cleaning is offered, and the stand-in refuses the recycle too.
-            Link(7, window.ItemGrid);
+            int robe = Slot(6);
+            Link(6, window.ItemGrid);
             Assert.False(Button(window, CEnvir.Language.NPCRecycleButton).Enabled);
-            CEnvir.Enqueue(new C.NPCRecycle { Item = new CellLinkInfo { GridType = GridType.Inventory, Slot = 7, Count = 1 } });
+            CEnvir.Enqueue(new C.NPCRecycle { Item = new CellLinkInfo { GridType = GridType.Inventory, Slot = robe, Count = 1 } });
             Click(Button(window, CEnvir.Language.NPCRecycleCleanNegativeResButton));
-            Pump(() => Game.Inventory[7].AddedStats[Stat.MagicResist] == 0);
+            Pump(() => Game.Inventory[robe].AddedStats[Stat.MagicResist] == 0);
             Assert.Contains(Game.ChatBox.Controls.OfType<DXLabel>(), x => x.Text == "Recycling it returns nothing.");
-            Assert.Equal(1, Game.Inventory[7].AddedStats[Stat.MaxAC]);
+            Assert.Equal(1, Game.Inventory[robe].AddedStats[Stat.MaxAC]);
         }
 
         [Fact]
