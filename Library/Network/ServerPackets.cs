@@ -203,6 +203,29 @@ namespace Library.Network.ServerPackets
         public string Text;
     }
 
+    /// <summary>Objects in the player's view: an NPC, a monster, an item on the ground.</summary>
+    public sealed class ObjectNPC : Packet
+    {
+        public uint ObjectID;
+        public int NPCIndex;
+        public Point Location;
+    }
+
+    public sealed class ObjectMonster : Packet
+    {
+        public uint ObjectID;
+        public int MonsterIndex;
+        public Point Location;
+        public MirDirection Direction;
+    }
+
+    public sealed class ObjectItem : Packet
+    {
+        public uint ObjectID;
+        public ClientUserItem Item;
+        public Point Location;
+    }
+
     /// <summary>An anti-bot check: a captcha picture (4 bytes a pixel, rows packed) of a code to type within Seconds.</summary>
     public sealed class AntiBotChallenge : Packet
     {
@@ -254,6 +277,26 @@ namespace Library.Network.ServerPackets
     public sealed class BossTrackerList : Packet
     {
         public List<ClientBossTrackerInfo> Entries;
+    }
+
+    /// <summary>The player's horse, stable and the currencies horse services cost; sent on entering and after each horse action.</summary>
+    public sealed class HorseInfo : Packet
+    {
+        public HorseType Horse;
+        public HorseType StableHorse;
+        public int HorseUnlockMask;
+        public string HorseName;
+        public ClientBuffInfo Buff;
+        public List<ClientUserCurrency> Currencies;
+    }
+
+    /// <summary>A cell's item after a horse action (feed, rune upgrade, items given); the client unlocks its cells.</summary>
+    public sealed class HorseItemChanged : Packet
+    {
+        public GridType Grid;
+        public int Slot;
+        public ClientUserItem Item;
+        public bool Success;
     }
 
     /// <summary>Answers NPCCrafting, NPCRecycle and MaterialExchangeExecute: the bag and currencies after the change, or why it was refused.</summary>

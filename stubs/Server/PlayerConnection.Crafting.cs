@@ -22,7 +22,7 @@ namespace Server
                 Success = refusal == null,
                 Message = refusal ?? done,
                 Inventory = Player.Inventory,
-                Currencies = Globals.CurrencyInfoList.Binding.Where(x => x.Type == CurrencyType.Gold || x.Type == CurrencyType.GameGold)
+                Currencies = Globals.CurrencyInfoList.Binding.Where(x => x.Type != CurrencyType.Other)
                     .Select(x => new ClientUserCurrency { CurrencyIndex = x.Index, Amount = Player.CurrencyAmount(x) }).ToList(),
             });
         }

@@ -71,13 +71,14 @@ namespace Server
             return true;
         }
 
-        /// <summary>The stand-in keeps gold and game gold only; other currencies count as none.</summary>
-        public long CurrencyAmount(CurrencyInfo info) => info?.Type == CurrencyType.Gold ? Gold : info?.Type == CurrencyType.GameGold ? GameGold : 0;
+        /// <summary>The stand-in keeps gold, game gold and fame points; other currencies count as none.</summary>
+        public long CurrencyAmount(CurrencyInfo info) => info?.Type == CurrencyType.Gold ? Gold : info?.Type == CurrencyType.GameGold ? GameGold : info?.Type == CurrencyType.FamePoints ? FamePoints : 0;
 
         public void Spend(CurrencyInfo info, long amount)
         {
             if (info.Type == CurrencyType.Gold) Gold -= amount;
             else if (info.Type == CurrencyType.GameGold) GameGold -= amount;
+            else if (info.Type == CurrencyType.FamePoints) FamePoints -= amount;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace Client.Tests
 
         private static DXButton Button(DXControl window, string text) => window.Controls.OfType<DXButton>().Single(x => x.Label.Text == text);
 
-        private int Slot(int itemIndex) => Array.FindIndex(Game.Inventory, x => x?.InfoIndex == itemIndex);
+        private int Slot(int itemIndex) => Array.FindIndex(Game.Inventory, x => x?.InfoIndex == itemIndex && x.ProfessionCraftingOriginIndex + x.CraftingOriginIndex == 0);
 
         /// <summary>Picks the bag's first item of a kind up and puts it in a window's linked cell.</summary>
         private void Link(int itemIndex, DXItemGrid grid)
@@ -89,6 +89,7 @@ namespace Client.Tests
         [Fact]
         public void CraftingALinkedRecipeTakesIngredientsExtraAndGoldAndGivesTheResult()
         {
+            long ore = Count(8), gold = Gold;
             Npc(1, () => Game.NPCCraftingBox.Visible);
             NPCCraftingWindow window = Game.NPCCraftingBox;
             Link(11, window.RecipeCell);
@@ -98,12 +99,12 @@ namespace Client.Tests
             Click(Button(window, CEnvir.Language.NPCCraftingCraftButton));
             Assert.True(Game.InventoryBox.Grid.Grid[Slot(11)].Locked);
 
-            Pump(() => Gold == 200);
-            Assert.Equal((1L, 7L, 4L, 2L), (Count(11), Count(8), Count(9), Count(10)));
-            Assert.Equal(new[] { 1, 1 }, Game.Inventory.Where(x => x?.InfoIndex == 3).Select(x => x.CraftingOriginIndex));
+            Pump(() => Gold == gold - 800);
+            Assert.Equal((1L, ore - 5, 4L, 2L), (Count(11), Count(8), Count(9), Count(10)));
+            Assert.Equal(2, Game.Inventory.Count(x => x?.InfoIndex == 3 && x.CraftingOriginIndex == 1));
             Assert.False(Game.InventoryBox.Grid.Grid[Slot(11)].Locked);
 
-            // Now 200 gold of 800: the window refuses, and so does the stand-in when asked anyway.
+            // Now short of 800 gold: the window refuses, and so does the stand-in when asked anyway.
             Link(11, window.RecipeCell);
             Link(10, window.ExtraCell);
             Tick(window);
@@ -111,18 +112,19 @@ namespace Client.Tests
             Assert.Contains(window.Controls.OfType<DXLabel>(), x => x.Text == CEnvir.Language.NPCCraftingStatusNotEnoughCurrency);
             CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = Slot(11) }, Extra = new CellLinkInfo { GridType = GridType.Inventory, Slot = Slot(10) } });
             Pump(() => Game.ChatBox.Controls.OfType<DXLabel>().Any(x => x.Text == "Not enough Gold."));
-            Assert.Equal((1L, 7L, 200L), (Count(11), Count(8), Gold));
+            Assert.Equal((1L, ore - 5, gold - 800), (Count(11), Count(8), Gold));
         }
 
         [Fact]
         public void TheStandInRefusesACraftWithoutTheExtraItemOrTheIngredients()
         {
+            long ore = Count(8);
             SEnvir.Player.Gold = 100000;
             CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = Slot(11) }, Extra = new CellLinkInfo { GridType = GridType.Inventory, Slot = Slot(9) } });
             CEnvir.Enqueue(new C.NPCCrafting { Recipe = new CellLinkInfo { GridType = GridType.Inventory, Slot = Slot(41) } });
             Pump(() => Game.ChatBox.Controls.OfType<DXLabel>().Any(x => x.Text == "Not enough Dragon Scale."));
             Assert.Contains(Game.ChatBox.Controls.OfType<DXLabel>(), x => x.Text == "Bring 1x Dragon Scale.");
-            Assert.Equal((2L, 12L, 100000L), (Count(11), Count(8), Gold));
+            Assert.Equal((2L, ore, 100000L), (Count(11), Count(8), Gold));
         }
 
         [Fact]
@@ -135,7 +137,7 @@ namespace Client.Tests
             Assert.Equal(new[] { true, true, false }, dialog.DesignTabs.Tabs.Select(x => x.TabButton.Visible));
             Assert.Equal(1, ((CraftingDesignTab)dialog.DesignTabs.SelectedTab).Design);
             DXLabel[] texts = dialog.DesignTabs.SelectedTab.Controls.Where(x => x.Visible).SelectMany(x => x.Controls.OfType<DXLabel>()).Where(x => x.Text.Length > 3).ToArray();
-            Assert.Equal(new[] { "Iron Ore   12 / 10", "Silk Thread   6 / 20" }, texts.Select(x => x.Text));
+            Assert.Equal(new[] { $"Iron Ore   {Count(8)} / 10", "Silk Thread   6 / 20" }, texts.Select(x => x.Text));
             Assert.Equal(new[] { Color.White, Color.Red }, texts.Select(x => x.ForeColour));
 
             CraftingRecipeInfo robe = Globals.CraftingRecipeInfoList.Binding[0];
@@ -147,17 +149,20 @@ namespace Client.Tests
         [Fact]
         public void RecyclingACraftedItemReturnsItsIngredientShareAndCleaningClearsNegativeResistance()
         {
+            long ore = Count(8);
             Npc(2, () => Game.NPCRecycleBox.Visible);
             NPCRecycleWindow window = Game.NPCRecycleBox;
-            Link(5, window.ItemGrid);
+            Click(Game.InventoryBox.Grid.Grid[Array.FindIndex(Game.Inventory, x => x?.InfoIndex == 5)]);
+            Click(window.ItemGrid.Grid[0]);
             Assert.Equal(2, window.ProfessionCrafting.Index);
             Click(Button(window, CEnvir.Language.NPCRecycleButton));
-            Pump(() => Count(8) == 14);
+            Pump(() => Count(8) == ore + 2);
             Assert.Equal((8L, 0L), (Count(9), Count(5)));
 
             // The robe's design returns nothing, so only cleaning is offered, and the stand-in refuses the recycle too.
-            int robe = Slot(6);
-            Link(6, window.ItemGrid);
+            int robe = Array.FindIndex(Game.Inventory, x => x?.ProfessionCraftingOriginIndex == 1);
+            Click(Game.InventoryBox.Grid.Grid[robe]);
+            Click(window.ItemGrid.Grid[0]);
             Assert.False(Button(window, CEnvir.Language.NPCRecycleButton).Enabled);
             CEnvir.Enqueue(new C.NPCRecycle { Item = new CellLinkInfo { GridType = GridType.Inventory, Slot = robe, Count = 1 } });
             Click(Button(window, CEnvir.Language.NPCRecycleCleanNegativeResButton));
@@ -182,9 +187,10 @@ namespace Client.Tests
         [Fact]
         public void MaterialExchangeListsOwnedCountsAndExchangesOnlyWhatIsAffordable()
         {
+            long gold = Gold;
             Npc(3, () => Game.MaterialExchangeBox.Controls.OfType<MaterialExchangeRow>().Count(x => x.Visible) == 3);
             MaterialExchangeRow[] rows = Game.MaterialExchangeBox.Controls.OfType<MaterialExchangeRow>().Take(3).ToArray();
-            Assert.Equal(new[] { 12L, 6L, 3L }, rows.Select(x => x.Info.OwnedAmount));
+            Assert.Equal(new[] { Count(8), 6L, 3L }, rows.Select(x => x.Info.OwnedAmount));
             Assert.Equal(new[] { true, true, false }, rows.Select(x => x.Controls.OfType<DXButton>().Single().Enabled));
 
             Click(rows[1].Controls.OfType<DXButton>().Single());
@@ -194,7 +200,7 @@ namespace Client.Tests
 
             CEnvir.Enqueue(new C.MaterialExchangeExecute { PageIndex = 3 });
             Pump(() => Game.ChatBox.Controls.OfType<DXLabel>().Any(x => x.Text == "You need 5x Dragon Scale."));
-            Assert.Equal((4L, 1000L), (Count(10), Gold));
+            Assert.Equal((4L, gold), (Count(10), Gold));
         }
     }
 }
