@@ -333,6 +333,21 @@ namespace Library.Network.ServerPackets
         public bool Success;
     }
 
+    /// <summary>Answers NPCCrafting, NPCRecycle and MaterialExchangeExecute: the bag and currencies after the change, or why it was refused.</summary>
+    public sealed class CraftingResult : Packet
+    {
+        public bool Success;
+        public string Message;
+        public ClientUserItem[] Inventory;
+        public List<ClientUserCurrency> Currencies;
+    }
+
+    /// <summary>Answers MaterialExchangeRequest (and follows each exchange): the NPC's exchanges with what the player owns.</summary>
+    public sealed class MaterialExchangeList : Packet
+    {
+        public List<ClientMaterialExchangeInfo> Entries;
+    }
+
     /// <summary>Answers EventCalendarRequest: this week's entries and the server's time.</summary>
     public sealed class EventCalendarList : Packet
     {

@@ -37,12 +37,18 @@ namespace Client.Tests
         public void Dispose()
         {
             SEnvir.Stop();
+            try
+            {
+                ActivityTests.Pump(() => CEnvir.Connection == null); // the stand-in's loop has ended
+            }
+            catch { }
             Config.Port = oldPort;
             CEnvir.StartInformation = null;
             CEnvir.Connection?.Disconnect();
             CEnvir.Connection = null;
             DXControl.ActiveScene?.Dispose();
             DXControl.ActiveScene = null;
+            GameScene.Game = null;
         }
     }
 
