@@ -37,7 +37,7 @@ namespace Server
         public void Process(C.ActivitySeasonRewardClaim p)
         {
             ClientActivitySeasonRewardInfo r = Player.SeasonRewards.FirstOrDefault(x => x.Index == p.Index);
-            Player.GetActivityList(null);
+            Player.UpdateActivityFlags();
             string message;
             if (r == null) message = "No such season reward.";
             else if (r.Claimed) message = $"{r.Description}: already claimed.";

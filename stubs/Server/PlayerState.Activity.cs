@@ -59,9 +59,9 @@ namespace Server
 
         public int SeasonLevel => Math.Min(SeasonMaxLevel, SeasonPoints / SeasonPointsPerLevel);
 
-        public S.ActivityList GetActivityList(string message)
+        /// <summary>Completion and unlock flags from progress, points and premium.</summary>
+        public void UpdateActivityFlags()
         {
-            DateTime now = DateTime.Now;
             foreach (ClientActivityInfo a in Activities) a.Completed = a.Progress >= a.RequiredAmount;
             foreach (ClientActivitySeasonRewardInfo r in SeasonRewards)
             {
@@ -70,6 +70,12 @@ namespace Server
                 r.PremiumActive = SeasonPremium;
                 r.Unlocked = r.PointsUnlocked && (!r.PremiumRequired || SeasonPremium);
             }
+        }
+
+        public S.ActivityList GetActivityList(string message)
+        {
+            DateTime now = DateTime.Now;
+            UpdateActivityFlags();
             MapInfo zone = Globals.MapInfoList.Binding.Count == 0 ? null : Globals.MapInfoList.Binding[now.DayOfYear % Globals.MapInfoList.Binding.Count];
             TimeSpan daily = now.Date.AddDays(1) - now, weekly = now.Date.AddDays(7 - ((int)now.DayOfWeek + 6) % 7) - now;
             return new S.ActivityList
