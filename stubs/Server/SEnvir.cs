@@ -13,6 +13,7 @@ namespace Server
         public static readonly ConcurrentQueue<string> CommandQueue = new ConcurrentQueue<string>();
         private static readonly ConcurrentQueue<TcpClient> NewClients = new ConcurrentQueue<TcpClient>();
         public static volatile bool Running;
+        private static Thread Loop;
 
         /// <summary>Listens on 127.0.0.1 (port 0 takes a free one) and starts the loop; returns the port.</summary>
         public static int Start(int port)
@@ -22,7 +23,7 @@ namespace Server
             Listener.Start();
             Running = true;
             new Thread(AcceptLoop) { IsBackground = true }.Start();
-            new Thread(MainLoop) { IsBackground = true }.Start();
+            (Loop = new Thread(MainLoop) { IsBackground = true }).Start();
             port = ((IPEndPoint)Listener.LocalEndpoint).Port;
             Log($"Listening on 127.0.0.1:{port}, character {Player.Name}.");
             return port;
@@ -32,6 +33,7 @@ namespace Server
         {
             Running = false;
             Listener.Stop();
+            if (Thread.CurrentThread != Loop) Loop.Join(); // a loop still asleep would run on beside the next Start's
         }
 
         private static void AcceptLoop()

@@ -32,6 +32,7 @@ namespace Client.Tests
             CEnvir.Connection?.Disconnect();
             CEnvir.Connection = null;
             CEnvir.StartInformation = null;
+            game?.Dispose();
             Config.Port = oldPort;
         }
 

@@ -21,6 +21,7 @@ namespace Client.Tests
         {
             CEnvir.Language ??= new EnglishMessages();
             Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
+            DXControl.ActiveScene?.Dispose();
             Config.Port = SEnvir.Start(0);
             CEnvir.ConnectionTime = DateTime.MinValue;
             Pump(() => GameScene.Game != null);

@@ -23,6 +23,7 @@ namespace Client.Tests
             Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
             CEnvir.Language = new EnglishMessages();
             CEnvir.ConnectionTime = DateTime.MinValue;
+            DXControl.ActiveScene?.Dispose();
             Config.Port = SEnvir.Start(0);
             Pump(() => Game != null && Game.GuildBox.Guild != null);
         }
@@ -63,16 +64,18 @@ namespace Client.Tests
             Pump(() => Game.GuildBox.Guild.GuildFunds == 200000);
             Assert.Equal(("Experience Boost Lv 1/5", false), (boost.NameLabel.Text, boost.BuyButton.Enabled));
 
+            int slot = Array.IndexOf(Game.Inventory, null);
             Click(potion.BuyButton);
             Click(Last<DXMessageBox>().YesButton);
-            Pump(() => Game.Inventory[1] != null);
-            Assert.Equal(("Healing Potion", 50L, 190000L), (Game.Inventory[1].Info.ItemName, Game.Inventory[1].Count, Game.GuildBox.Guild.GuildFunds));
+            Pump(() => Game.Inventory[slot] != null);
+            Assert.Equal(("Healing Potion", 50L, 190000L), (Game.Inventory[slot].Info.ItemName, Game.Inventory[slot].Count, Game.GuildBox.Guild.GuildFunds));
+            slot = Array.IndexOf(Game.Inventory, null);
 
             SEnvir.Player.Guild.GuildFunds = 5000;
             Click(potion.BuyButton);
             Click(Last<DXMessageBox>().YesButton);
             Pump(() => Game.GuildBox.Guild.GuildFunds == 5000);
-            Assert.Equal((false, null), (potion.BuyButton.Enabled, Game.Inventory[2]));
+            Assert.Equal((false, null), (potion.BuyButton.Enabled, Game.Inventory[slot]));
         }
 
         [Fact]
@@ -155,22 +158,23 @@ namespace Client.Tests
         [Fact]
         public void TeleportScrollListsRoutesRefusesTooHighOnesAndIsUsedUpOnlyByATeleport()
         {
-            Click(Game.InventoryBox.Grid.Grid[0], MouseButtons.Right);
+            int scroll = Array.FindIndex(Game.Inventory, x => x?.Info?.ItemEffect == ItemEffect.UniversalTeleport);
+            Click(Game.InventoryBox.Grid.Grid[scroll], MouseButtons.Right);
             Pump(() => Game.UniversalTeleportBox.Visible);
             DXListBox list = Game.UniversalTeleportBox.Controls.OfType<DXListBox>().First();
             Assert.Equal(new[] { "Serpent Valley   (Recommended: Lv 10 / R0)", "Zuma Temple   (Required: Lv 40 / R0 · Recommended: Lv 45 / R1)", "Dragon Lair   (Required: Lv 60 / R1)" }, list.Items.Select(x => x.Label.Text));
 
             list.SelectedItem = list.Items.ElementAt(1);
             Click(Button(Game.UniversalTeleportBox, "Teleport"));
-            Pump(() => SEnvir.Player.TeleportScrollSlot == 0 && Game.ChatBox.Controls.Count == 1);
-            Assert.Equal((1, 2L), (Game.CurrentMap.Index, Game.Inventory[0].Count));
+            Pump(() => SEnvir.Player.TeleportScrollSlot == scroll && Game.ChatBox.Controls.Count == 1);
+            Assert.Equal((1, 2L), (Game.CurrentMap.Index, Game.Inventory[scroll].Count));
 
-            Click(Game.InventoryBox.Grid.Grid[0], MouseButtons.Right);
+            Click(Game.InventoryBox.Grid.Grid[scroll], MouseButtons.Right);
             Pump(() => Game.UniversalTeleportBox.Visible);
             list.SelectedItem = list.Items.First();
             Click(Button(Game.UniversalTeleportBox, "Teleport"));
             Pump(() => Game.CurrentMap.Index == 2);
-            Assert.Equal((1L, "Serpent Valley", 2), (Game.Inventory[0].Count, Game.BigMapBox.Text, SEnvir.Player.MapIndex));
+            Assert.Equal((1L, "Serpent Valley", 2), (Game.Inventory[scroll].Count, Game.BigMapBox.Text, SEnvir.Player.MapIndex));
 
             Game.UniversalTeleportBox.SetEntries(null);
             Assert.Equal(("No routes are available for this character.", false), (list.Items.Single().Label.Text, Button(Game.UniversalTeleportBox, "Teleport").Enabled));

@@ -24,8 +24,9 @@ namespace Client.Tests
             CEnvir.Language ??= new EnglishMessages();
             Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
             CEnvir.ConnectionTime = DateTime.MinValue;
+            DXControl.ActiveScene?.Dispose();
             Config.Port = SEnvir.Start(0);
-            Pump(() => Game?.User.Horse == HorseType.Brown && Game.Inventory[3] != null);
+            Pump(() => Game?.User.Horse == HorseType.Brown && Slot(14) >= 0);
         }
 
         public void Dispose()
@@ -53,14 +54,17 @@ namespace Client.Tests
             DXControl.ProcessScene();
         }
 
+        private static int Slot(int item) => Array.FindIndex(Game.Inventory, x => x?.Info?.Index == item);
+
         private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
         [Fact]
         public void HorseWindowFeedsAndRenamesTheHorse()
         {
             Game.MenuBox.Controls.OfType<DXButton>().First(x => x.Label.Text == "Stables").InvokeMouseClick();
+            int hay = Slot(14);
             Field<DXButton>(Game.HorseBox, "FeedButton").InvokeMouseClick();
-            Pump(() => Game.Inventory[3].Count == 4);
+            Pump(() => Game.Inventory[hay].Count == 4);
             Assert.Equal("25%", Field<DXLabel>(Game.HorseBox, "ExperienceLabel").Text);
 
             Field<DXButton>(Game.HorseBox, "RenameButton").InvokeMouseClick();
@@ -103,13 +107,14 @@ namespace Client.Tests
         {
             Commands.RuneUpgrade(null);
             Pump(() => Game.NPCHorseRuneUpgradeBox.Visible);
-            LinkRune(0);
+            int rune = Slot(13);
+            LinkRune(rune);
             Options[0].Checked = true;
             Field<DXButton>(Game.NPCHorseRuneUpgradeBox, "UpgradeButton").InvokeMouseClick();
-            Assert.True(Game.InventoryBox.Grid.Grid[0].Locked);
-            Pump(() => Game.Inventory[0].Level == 2);
-            Assert.False(Game.InventoryBox.Grid.Grid[0].Locked);
-            Assert.Equal(10, SEnvir.Player.Inventory[0].AddedStats[Stat.MaxDC]);
+            Assert.True(Game.InventoryBox.Grid.Grid[rune].Locked);
+            Pump(() => Game.Inventory[rune].Level == 2);
+            Assert.False(Game.InventoryBox.Grid.Grid[rune].Locked);
+            Assert.Equal(10, SEnvir.Player.Inventory[rune].AddedStats[Stat.MaxDC]);
             Assert.Equal(4900, SEnvir.Player.FamePoints);
         }
 
@@ -120,19 +125,20 @@ namespace Client.Tests
             Pump(() => Game.NPCHorseRuneUpgradeBox.Visible);
             Assert.Empty(Options);
             Assert.False(Field<DXButton>(Game.NPCHorseRuneUpgradeBox, "UpgradeButton").Enabled);
-            LinkRune(2);
+            int unready = Slot(19);
+            LinkRune(Slot(20));
             Assert.Equal(8, Options.Count);
-            LinkRune(0);
+            LinkRune(Slot(13));
             Assert.Equal(10, Options.Count);
-            LinkRune(1);
+            LinkRune(unready);
             Options[0].Checked = true;
             Game.NPCHorseRuneUpgradeBox.Process();
             Assert.Equal("Rune needs more EXP.", Field<DXLabel>(Game.NPCHorseRuneUpgradeBox, "StatusLabel").Text);
 
-            Game.InventoryBox.Grid.Grid[1].Locked = true;
-            CEnvir.Enqueue(new Library.Network.ClientPackets.NPCHorseRuneUpgrade { Rune = new CellLinkInfo { GridType = GridType.Inventory, Slot = 1, Count = 1 }, Stat = HorseRuneUpgradeStat.HP });
-            Pump(() => !Game.InventoryBox.Grid.Grid[1].Locked);
-            Assert.Equal(1, SEnvir.Player.Inventory[1].Level);
+            Game.InventoryBox.Grid.Grid[unready].Locked = true;
+            CEnvir.Enqueue(new Library.Network.ClientPackets.NPCHorseRuneUpgrade { Rune = new CellLinkInfo { GridType = GridType.Inventory, Slot = unready, Count = 1 }, Stat = HorseRuneUpgradeStat.HP });
+            Pump(() => !Game.InventoryBox.Grid.Grid[unready].Locked);
+            Assert.Equal(1, SEnvir.Player.Inventory[unready].Level);
             Assert.Equal(5000, SEnvir.Player.FamePoints);
             Assert.Equal(new[] { 0L, 100, 400, 10000, 0 }, new[] { 0, 1, 2, 10, 11 }.Select(Globals.GetHorseRuneUpgradeFamePointCost).ToArray());
         }
@@ -146,7 +152,10 @@ namespace Client.Tests
             MagicTab tab = Game.MagicBox.SchoolTabs[1];
             Assert.Equal("Active • 1 skills", tab.HeaderLabel.Text);
             MagicCell cell = tab.ContentContainer.Controls.OfType<MagicCell>().Single();
-            Assert.Equal(("Slaying", new Point(5, 4), "Not learned"), (cell.Info.Name, cell.Location, cell.Controls.OfType<DXLabel>().Last().Text));
+            Assert.Equal(("Slaying", new Point(5, 4), $"Level: {Game.User.Magics[cell.Info].Level}"), (cell.Info.Name, cell.Location, cell.Controls.OfType<DXLabel>().Last().Text));
+            Game.User.Magics.Remove(cell.Info);
+            cell.RefreshLevel();
+            Assert.Equal("Not learned", cell.Controls.OfType<DXLabel>().Last().Text);
         }
 
         [Fact]

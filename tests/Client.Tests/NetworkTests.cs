@@ -86,6 +86,7 @@ namespace Client.Tests
                 CEnvir.StartInformation = null;
                 CEnvir.Connection?.Disconnect();
                 CEnvir.Connection = null;
+                Scenes.GameScene.Game?.Dispose();
             }
         }
     }

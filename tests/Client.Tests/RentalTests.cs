@@ -63,6 +63,7 @@ namespace Client.Tests
         private static void Click(DXControl control) => control.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
         private static string[] Names(DXListBox list) => list.Items.Select(x => ((NPCGood)x.Item).Item.ItemName).ToArray();
         private int Slot(string name) => Array.FindIndex(game.Inventory, x => x?.Info?.ItemName == name);
+        private long Count(string name) => game.Inventory.Where(x => x?.Info?.ItemName == name).Sum(x => x.Count);
 
         [Fact]
         public void TheWardrobeRentsAWeaponAndArmourForGameGoldMakingAStyleSetAndRemovesThem()
@@ -119,15 +120,16 @@ namespace Client.Tests
             CEnvir.Connection.Process(new S.NPCResponse { PageIndex = 5 });
             NPCSkillLevelUpDialog box = game.NPCSkillLevelUpBox;
             Assert.Equal("Upgrade: Slaying  (Lv 3 -> 4)", Get<DXLabel>(box, "InfoLabel").Text);
-            Assert.Equal("x3", Get<DXLabel>(box, "StoneLabel").Text);
+            long stones = Count("Slaying Skill Stone");
+            Assert.Equal($"x{stones}", Get<DXLabel>(box, "StoneLabel").Text);
 
             MagicInfo slaying = Globals.Find(Globals.MagicInfoList, 2);
             Click(Get<DXButton>(box, "UpgradeButton"));
             Pump(() => game.User.Magics[slaying].Level == 4);
             box.Process();
-            Assert.Equal(2, game.Inventory[Slot("Slaying Skill Stone")].Count);
+            Assert.Equal(stones - 1, Count("Slaying Skill Stone"));
             Assert.Equal("Locked Lv 5: Discipline D2 required.", Get<DXLabel>(box, "InfoLabel").Text);
-            Assert.Equal("Cost: 2x Slaying Skill Stone   (You have: 2)", Get<DXLabel>(box, "CostLabel").Text);
+            Assert.Equal($"Cost: 2x Slaying Skill Stone   (You have: {stones - 1})", Get<DXLabel>(box, "CostLabel").Text);
             Assert.False(Get<DXButton>(box, "UpgradeButton").Enabled);
         }
 

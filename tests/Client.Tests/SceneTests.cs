@@ -81,18 +81,18 @@ namespace Client.Tests
                 Pump(() => GameScene.Game?.MapControl.Objects.Count == 21);
                 GameScene game = GameScene.Game;
                 Assert.Equal(new[] { 6, 2, 1 }, game.MapControl.Piles.Groups.Select(x => x.Items.Count));
-                ClientUserItem potion = game.Inventory[0];
-                Assert.NotNull(potion);
+                int slot = Array.FindIndex(game.Inventory, x => x?.Info?.ItemName == "Healing Potion");
+                ClientUserItem potion = game.Inventory[slot];
 
                 MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
-                game.InventoryBox.Grid.Grid[0].OnMouseClick(click);
+                game.InventoryBox.Grid.Grid[slot].OnMouseClick(click);
                 Assert.Same(potion, game.MouseItem);
                 game.CharacterBox.Grid[(int)EquipmentSlot.Helmet].OnMouseClick(click);
                 Pump(() => game.Equipment[(int)EquipmentSlot.Helmet] != null);
 
                 Assert.Equal(potion.InfoIndex, game.Equipment[(int)EquipmentSlot.Helmet].InfoIndex);
-                Assert.Null(game.Inventory[0]);
-                Assert.Null(SEnvir.Player.Inventory[0]);
+                Assert.Null(game.Inventory[slot]);
+                Assert.Null(SEnvir.Player.Inventory[slot]);
                 Assert.Null(DXItemCell.SelectedCell);
             }
             finally
