@@ -6,17 +6,6 @@ namespace Server
 {
     public static partial class Commands
     {
-        /// <summary>stables / runeupgrade: shows the player that NPC page, as clicking the NPC would.</summary>
-        public static void Stables(string[] args) => PushPage(NPCDialogType.Stables);
-
-        public static void RuneUpgrade(string[] args) => PushPage(NPCDialogType.HorseRuneUpgrade);
-
-        private static void PushPage(NPCDialogType type)
-        {
-            int page = Globals.NPCPageList.Binding.First(x => x.DialogType == type).Index;
-            foreach (PlayerConnection connection in SEnvir.Connections) connection.Enqueue(new S.NPCResponse { PageIndex = page });
-        }
-
         /// <summary>tame Red: the player tames that mount if its gate allows (rebirth 0, the player's level).</summary>
         public static void Tame(string[] args)
         {

@@ -80,7 +80,7 @@ namespace Client.Tests
         [Fact]
         public void StablesNpcPageSelectsAnUnlockedMountOnly()
         {
-            Commands.Stables(null);
+            Commands.Npc(new[] { "7" });
             Pump(() => Game.HorseBox.StableManagementMode);
             Dictionary<HorseType, DXButton> buttons = Field<Dictionary<HorseType, DXButton>>(Game.HorseBox, "StableButtons");
             DXButton select = Field<DXButton>(Game.HorseBox, "StableSelectButton");
@@ -105,7 +105,7 @@ namespace Client.Tests
         [Fact]
         public void RuneUpgradeRaisesTheLinkedRuneAndUnlocksIt()
         {
-            Commands.RuneUpgrade(null);
+            Commands.Npc(new[] { "6" });
             Pump(() => Game.NPCHorseRuneUpgradeBox.Visible);
             int rune = Slot(13);
             LinkRune(rune);
@@ -121,7 +121,7 @@ namespace Client.Tests
         [Fact]
         public void RuneOptionsFollowTheShapeAndAnUnreadyRuneIsRefused()
         {
-            Commands.RuneUpgrade(null);
+            Commands.Npc(new[] { "6" });
             Pump(() => Game.NPCHorseRuneUpgradeBox.Visible);
             Assert.Empty(Options);
             Assert.False(Field<DXButton>(Game.NPCHorseRuneUpgradeBox, "UpgradeButton").Enabled);

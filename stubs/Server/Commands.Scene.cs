@@ -1,4 +1,4 @@
-// Stands in for an NPC click until NPCs stand on the map: `npc 1` shows the player that NPC page.
+// Stands in for the game server's admin console: `npc 1` shows the player NPC page 1, as clicking its NPC on the map does.
 using S = Library.Network.ServerPackets;
 
 namespace Server
