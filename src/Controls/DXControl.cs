@@ -433,7 +433,7 @@ namespace Client.Controls
             if (!DrawTexture) return;
             if (BackColour.A > 0) RenderingPipelineManager.FillRectangle(DisplayArea, BackColour, false);
             if (!TextureValid) CreateTexture();
-            if (!ControlTexture.IsValid) return;
+            if (!TextureValid || !ControlTexture.IsValid) return;
             RenderingPipelineManager.DrawTexture(ControlTexture, null, DisplayArea, Color.White);
             ExpireTime = CEnvir.Now + Config.CacheDuration;
         }

@@ -27,6 +27,7 @@ namespace Client.Controls
         public bool AllowLink = true;
         public long LinkedCount;
         public DXLabel CountLabel;
+        private string ItemHint;
 
         public event EventHandler<EventArgs> LinkChanged;
 
@@ -74,7 +75,8 @@ namespace Client.Controls
             CountLabel.Visible = ShowCountLabel && item != null && item.Count > 1;
             CountLabel.Text = item?.Count.ToString() ?? string.Empty;
             CountLabel.Location = new Point(Size.Width - CountLabel.Size.Width - 1, Size.Height - CountLabel.Size.Height);
-            if (!SuppressItemTooltip) Hint = item?.Info?.ItemName;
+            // The item's name is the hint unless the cell's owner gave it one of its own.
+            if (!SuppressItemTooltip && (Hint == null || Hint == ItemHint)) Hint = ItemHint = item?.Info?.ItemName;
             TextureValid = false;
         }
 

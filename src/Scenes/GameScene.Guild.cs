@@ -27,13 +27,14 @@ namespace Client.Scenes
             MenuBox.AddButton(CEnvir.Language.MenuDialogGuildButtonLabel, () => GuildBox.Visible = !GuildBox.Visible);
 
             // The help window's background art is missing, so it gets a size and a face here and its title and close button are placed on them.
-            HelpBox = new HelpDialog { Visible = false, Size = new Size(726, 392), BackColour = Color.FromArgb(16, 8, 8), Border = true, Location = new Point(150, 100) };
+            HelpBox = new HelpDialog { Size = new Size(726, 392), BackColour = Color.FromArgb(16, 8, 8), Border = true, Location = new Point(150, 100) };
             HelpBox.TitleLabel.Location = new Point((HelpBox.Size.Width - HelpBox.TitleLabel.Size.Width) / 2, 8);
             HelpBox.CloseButton.Size = new Size(20, 20);
             HelpBox.CloseButton.Label.Text = "X";
             HelpBox.CloseButton.Location = new Point(HelpBox.Size.Width - HelpBox.CloseButton.Size.Width - 1, 0);
             HelpBox.Parent = this;
             HelpBox.LoadSettings();
+            HelpBox.Visible = false;
             HelpLanguage = CEnvir.Language;
             HelpBox.VisibleChanged += (o, e) =>
             {

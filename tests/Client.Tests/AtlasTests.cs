@@ -21,6 +21,7 @@ namespace Client.Tests
             Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
             CEnvir.StartInformation = null;
             CEnvir.ConnectionTime = DateTime.MinValue;
+            CEnvir.Loaded = true;
             Config.Port = SEnvir.Start(0);
             Pump(() => CEnvir.StartInformation != null);
             game = GameScene.Game;

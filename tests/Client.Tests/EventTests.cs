@@ -22,6 +22,7 @@ namespace Client.Tests
             CEnvir.Language ??= new EnglishMessages();
             Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
             DXControl.ActiveScene?.Dispose();
+            CEnvir.Loaded = true;
             Config.Port = SEnvir.Start(0);
             CEnvir.ConnectionTime = DateTime.MinValue;
             Pump(() => GameScene.Game != null);
@@ -128,7 +129,7 @@ namespace Client.Tests
 
             Game.AntiBotBox.ShowPrompt(2, pixels, 2, 2, 60);
             captcha.Draw();
-            Assert.False(captcha.ControlTexture.IsValid);
+            Assert.False(captcha.TextureValid);
         }
 
         [Fact]

@@ -24,6 +24,7 @@ namespace Client.Tests
             CEnvir.Language = new EnglishMessages();
             CEnvir.ConnectionTime = DateTime.MinValue;
             DXControl.ActiveScene?.Dispose();
+            CEnvir.Loaded = true;
             Config.Port = SEnvir.Start(0);
             Pump(() => Game != null && Game.GuildBox.Guild != null);
         }

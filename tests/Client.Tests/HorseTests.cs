@@ -25,6 +25,7 @@ namespace Client.Tests
             Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
             CEnvir.ConnectionTime = DateTime.MinValue;
             DXControl.ActiveScene?.Dispose();
+            CEnvir.Loaded = true;
             Config.Port = SEnvir.Start(0);
             Pump(() => Game?.User.Horse == HorseType.Brown && Slot(14) >= 0);
         }

@@ -67,6 +67,7 @@ namespace Client.Tests
             CEnvir.ConnectionTime = DateTime.MinValue;
             try
             {
+                CEnvir.Loaded = true;
                 Config.Port = SEnvir.Start(0);
                 SEnvir.Player.Gold = 1234;
                 Pump(() => CEnvir.StartInformation != null);

@@ -24,6 +24,7 @@ namespace Client.Tests
 
         public RentalTests()
         {
+            CEnvir.Loaded = true;
             if (!(CEnvir.Language is EnglishMessages)) CEnvir.Language = new EnglishMessages();
             Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
             SEnvir.Player = new PlayerState { Gold = 60000, GameGold = 50000 };

@@ -77,6 +77,7 @@ namespace Client.Tests
             DXControl.ActiveScene?.Dispose();
             try
             {
+                CEnvir.Loaded = true;
                 Config.Port = SEnvir.Start(0);
                 Pump(() => GameScene.Game?.MapControl.Objects.Count == 21);
                 GameScene game = GameScene.Game;

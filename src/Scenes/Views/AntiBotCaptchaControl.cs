@@ -28,7 +28,7 @@ namespace Client.Scenes.Views
                 Pixels = null;
                 PixelWidth = 0;
                 PixelHeight = 0;
-                DisposeTexture();
+                TextureValid = false;
                 InvalidateParentChildCache();
                 return;
             }

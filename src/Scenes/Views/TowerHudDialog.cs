@@ -219,9 +219,9 @@ namespace Client.Scenes.Views
                 if (slot >= RewardCells.Length) break;
 
                 RewardItems[slot] = new ClientUserItem(reward.ItemInfo, reward.Amount);
-                RewardCells[slot].RefreshItem();
                 RewardCells[slot].Hint = CreateRewardHint(reward);
                 RewardCells[slot].Visible = true;
+                RewardCells[slot].RefreshItem();
 
                 slot++;
             }
