@@ -22,6 +22,7 @@ namespace Client.Tests
             CEnvir.Language = new EnglishMessages();
             Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
             CEnvir.ConnectionTime = DateTime.MinValue;
+            CEnvir.Loaded = true;
             Config.Port = SEnvir.Start(0);
             try
             {
