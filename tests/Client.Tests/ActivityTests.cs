@@ -2,54 +2,26 @@ using System.Drawing;
 using System.Windows.Forms;
 using Client.Controls;
 using Client.Envir;
-using Client.Envir.Translations;
 using Client.Scenes;
 using Client.Scenes.Views;
 using Library;
 using Server;
 using C = Library.Network.ClientPackets;
 using S = Library.Network.ServerPackets;
+using static Client.Tests.GameSession;
 
 namespace Client.Tests
 {
     /// <summary>The client in the game against the server stand-in, for the Activity group's windows.</summary>
-    public sealed class ActivitySession : IDisposable
+    public sealed class ActivitySession : GameSession
     {
-        private readonly int oldPort = Config.Port;
+        public ActivitySession() : base(() => GameScene.Game?.DailyRewardBox.Visible == true) { }
 
-        public ActivitySession()
-        {
-            CEnvir.Language = new EnglishMessages();
-            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
-            CEnvir.ConnectionTime = DateTime.MinValue;
-            CEnvir.Loaded = true;
-            Config.Port = SEnvir.Start(0);
-            try
-            {
-                ActivityTests.Pump(() => GameScene.Game?.DailyRewardBox.Visible == true);
-            }
-            catch
-            {
-                Dispose();
-                throw;
-            }
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             SEnvir.Stop();
-            try
-            {
-                ActivityTests.Pump(() => CEnvir.Connection == null); // the stand-in's loop has ended
-            }
-            catch { }
-            Config.Port = oldPort;
-            CEnvir.StartInformation = null;
-            CEnvir.Connection?.Disconnect();
-            CEnvir.Connection = null;
-            DXControl.ActiveScene?.Dispose();
-            DXControl.ActiveScene = null;
-            GameScene.Game = null;
+            Wait(() => CEnvir.Connection == null); // the stand-in's loop has ended
+            base.Dispose();
         }
     }
 
@@ -63,16 +35,6 @@ namespace Client.Tests
         {
             foreach (DXWindow window in new DXWindow[] { Game.ActivityBox, Game.HuntAnalyzerBox, Game.EventCalendarBox, Game.PvpEventBox, Game.DailyRewardBox })
                 window.Visible = false;
-        }
-
-        public static void Pump(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
-            {
-                CEnvir.Now = DateTime.Now;
-                CEnvir.ProcessConnection();
-            }
-            Assert.True(done());
         }
 
         private static void Settle()

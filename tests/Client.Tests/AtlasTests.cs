@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Client.Controls;
 using Client.Envir;
-using Client.Envir.Translations;
 using Client.Scenes;
 using Client.Scenes.Views;
 using Library;
@@ -10,42 +9,11 @@ using Server;
 namespace Client.Tests
 {
     [Collection("Settings")]
-    public class AtlasTests : IDisposable
+    public class AtlasTests : GameSession
     {
-        private readonly int oldPort = Config.Port;
         private readonly GameScene game;
 
-        public AtlasTests()
-        {
-            CEnvir.Language ??= new EnglishMessages();
-            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
-            CEnvir.StartInformation = null;
-            CEnvir.ConnectionTime = DateTime.MinValue;
-            CEnvir.Loaded = true;
-            Config.Port = SEnvir.Start(0);
-            Pump(() => CEnvir.StartInformation != null);
-            game = GameScene.Game;
-        }
-
-        public void Dispose()
-        {
-            SEnvir.Stop();
-            CEnvir.Connection?.Disconnect();
-            CEnvir.Connection = null;
-            CEnvir.StartInformation = null;
-            game?.Dispose();
-            Config.Port = oldPort;
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
-            {
-                CEnvir.Now = DateTime.Now;
-                CEnvir.ProcessConnection();
-            }
-            Assert.True(done());
-        }
+        public AtlasTests() : base(() => CEnvir.StartInformation != null) => game = GameScene.Game;
 
         private static IEnumerable<DXControl> All(DXControl control) => control.Controls.SelectMany(x => new[] { x }.Concat(All(x)));
         private static IEnumerable<DXControl> Rows(DXControl control, string type) => All(control).Where(x => x.GetType().Name == type && x.Visible);

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Client.Controls;
 using Client.Envir;
-using Client.Envir.Translations;
 using Client.Scenes;
 using Client.Scenes.Views;
 using Library;
@@ -14,46 +13,11 @@ namespace Client.Tests
 {
     /// <summary>The crafting windows against the server stand-in, which starts the player with recipes, materials and crafted items.</summary>
     [Collection("Settings")]
-    public class CraftingTests : IDisposable
+    public class CraftingTests : GameSession
     {
-        private readonly int oldPort = Config.Port;
         private GameScene Game => GameScene.Game;
 
-        public CraftingTests()
-        {
-            CEnvir.Connection?.Disconnect();
-            CEnvir.Connection = null;
-            DXControl.ActiveScene?.Dispose();
-            DXControl.ActiveScene = null;
-            GameScene.Game = null;
-            CEnvir.Language ??= new EnglishMessages();
-            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
-            CEnvir.ConnectionTime = DateTime.MinValue;
-            CEnvir.Loaded = true;
-            Config.Port = SEnvir.Start(0);
-            Pump(() => Game?.Inventory.Any(x => x?.InfoIndex == 41) == true);
-        }
-
-        public void Dispose()
-        {
-            SEnvir.Stop();
-            CEnvir.Connection?.Disconnect();
-            CEnvir.Connection = null;
-            Config.Port = oldPort;
-            CEnvir.StartInformation = null;
-            DXControl.ActiveScene?.Dispose();
-            DXControl.ActiveScene = null;
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
-            {
-                CEnvir.Now = DateTime.Now;
-                CEnvir.ProcessConnection();
-            }
-            Assert.True(done());
-        }
+        public CraftingTests() : base(() => GameScene.Game?.Inventory.Any(x => x?.InfoIndex == 41) == true) { }
 
         private static void Click(DXControl control) => control.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 

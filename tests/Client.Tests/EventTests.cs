@@ -1,7 +1,6 @@
 using System.Drawing;
 using Client.Controls;
 using Client.Envir;
-using Client.Envir.Translations;
 using Client.Scenes;
 using Client.Scenes.Views;
 using Library;
@@ -12,43 +11,13 @@ namespace Client.Tests
 {
     /// <summary>The Event windows joined to a running server stand-in: its console commands push, the windows answer.</summary>
     [Collection("Settings")]
-    public class EventTests : IDisposable
+    public class EventTests : GameSession
     {
-        private readonly int oldPort = Config.Port;
         private GameScene Game => GameScene.Game;
 
-        public EventTests()
-        {
-            CEnvir.Language ??= new EnglishMessages();
-            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
-            DXControl.ActiveScene?.Dispose();
-            CEnvir.Loaded = true;
-            Config.Port = SEnvir.Start(0);
-            CEnvir.ConnectionTime = DateTime.MinValue;
-            Pump(() => GameScene.Game != null);
-        }
+        public EventTests() => Pump(() => GameScene.Game != null);
 
-        public void Dispose()
-        {
-            SEnvir.Stop();
-            CEnvir.Connection?.Disconnect();
-            CEnvir.Connection = null;
-            CEnvir.StartInformation = null;
-            DXControl.ActiveScene?.Dispose();
-            DXControl.ActiveScene = null;
-            Config.Port = oldPort;
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
-            {
-                CEnvir.Now = DateTime.Now;
-                CEnvir.ProcessConnection();
-                DXControl.ProcessScene();
-            }
-            Assert.True(done());
-        }
+        private static void Pump(Func<bool> done) => GameSession.Pump(done, DXControl.ProcessScene);
 
         private static void Command(string line, Func<bool> done)
         {

@@ -13,42 +13,11 @@ namespace Client.Tests
 {
     /// <summary>The Guild group's windows against the server stand-in, over a real connection.</summary>
     [Collection("Settings")]
-    public class GuildTests : IDisposable
+    public class GuildTests : GameSession
     {
-        private readonly int oldPort = Config.Port;
         private GameScene Game => GameScene.Game;
 
-        public GuildTests()
-        {
-            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
-            CEnvir.Language = new EnglishMessages();
-            CEnvir.ConnectionTime = DateTime.MinValue;
-            DXControl.ActiveScene?.Dispose();
-            CEnvir.Loaded = true;
-            Config.Port = SEnvir.Start(0);
-            Pump(() => Game != null && Game.GuildBox.Guild != null);
-        }
-
-        public void Dispose()
-        {
-            SEnvir.Stop();
-            CEnvir.Connection?.Disconnect();
-            CEnvir.Connection = null;
-            CEnvir.StartInformation = null;
-            DXControl.ActiveScene?.Dispose();
-            DXControl.ActiveScene = null;
-            Config.Port = oldPort;
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
-            {
-                CEnvir.Now = DateTime.Now;
-                CEnvir.ProcessConnection();
-            }
-            Assert.True(done());
-        }
+        public GuildTests() : base(() => GameScene.Game?.GuildBox.Guild != null) { }
 
         private static void Click(DXControl control, MouseButtons button = MouseButtons.Left) => control.OnMouseClick(new MouseEventArgs(button, 1, 0, 0, 0));
         private static DXButton Button(DXControl parent, string text) => parent.Controls.OfType<DXButton>().First(x => x.Label.Text == text);

@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Client.Controls;
 using Client.Envir;
-using Client.Envir.Translations;
 using Client.Scenes;
 using Client.Scenes.Views;
 using Client.Scenes.Views.Character;
@@ -14,43 +13,17 @@ namespace Client.Tests
 {
     /// <summary>The horse group's windows against the server stand-in: the player has Brown and White, two runes of EXP 5000 and 800, and hay.</summary>
     [Collection("Settings")]
-    public class HorseTests : IDisposable
+    public class HorseTests : GameSession
     {
-        private readonly int oldPort = Config.Port;
         private static GameScene Game => GameScene.Game;
 
-        public HorseTests()
-        {
-            CEnvir.Language ??= new EnglishMessages();
-            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
-            CEnvir.ConnectionTime = DateTime.MinValue;
-            DXControl.ActiveScene?.Dispose();
-            CEnvir.Loaded = true;
-            Config.Port = SEnvir.Start(0);
-            Pump(() => Game?.User.Horse == HorseType.Brown && Slot(14) >= 0);
-        }
-
-        public void Dispose()
-        {
-            SEnvir.Stop();
-            Config.Port = oldPort;
-            CEnvir.Connection?.Disconnect();
-            CEnvir.Connection = null;
-            CEnvir.StartInformation = null;
-            DXControl.ActiveScene?.Dispose();
-            DXControl.ActiveScene = null;
-        }
+        public HorseTests() => Pump(() => Game?.User.Horse == HorseType.Brown && Slot(14) >= 0);
 
         private static int ticks;
 
         private static void Pump(Func<bool> done)
         {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
-            {
-                CEnvir.Now = DateTime.Now;
-                CEnvir.ProcessConnection();
-            }
-            Assert.True(done());
+            GameSession.Pump(done);
             CEnvir.Now = DateTime.Now.AddSeconds(++ticks); // past the windows' refresh throttles
             DXControl.ProcessScene();
         }

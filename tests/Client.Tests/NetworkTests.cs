@@ -1,6 +1,5 @@
 using System.Drawing;
 using Client.Envir;
-using Client.Envir.Translations;
 using Library.Network;
 using Server;
 
@@ -50,44 +49,22 @@ namespace Client.Tests
             Assert.Equal(stream.Length, stream.Position);
         }
 
-        private static void Pump(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
-            {
-                CEnvir.Now = DateTime.Now;
-                CEnvir.ProcessConnection();
-            }
-        }
-
         [Fact]
         public void ClientEntersTheGameAgainstTheStandInAndSaysWhenItCannotConnect()
         {
-            CEnvir.Language ??= new EnglishMessages();
-            int oldPort = Config.Port;
-            CEnvir.ConnectionTime = DateTime.MinValue;
-            try
+            using (new GameSession())
             {
-                CEnvir.Loaded = true;
-                Config.Port = SEnvir.Start(0);
                 SEnvir.Player.Gold = 1234;
-                Pump(() => CEnvir.StartInformation != null);
+                GameSession.Wait(() => CEnvir.StartInformation != null);
                 Assert.Equal(("Hero", 1234L, new Point(100, 100)), (CEnvir.StartInformation.Name, CEnvir.StartInformation.Gold, CEnvir.StartInformation.Location));
 
                 SEnvir.Stop();
-                Pump(() => CEnvir.Connection == null);
+                GameSession.Wait(() => CEnvir.Connection == null);
                 Assert.Equal("Disconnected from server Reason: Unknown", CEnvir.ConnectionMessage);
                 CEnvir.ConnectionTime = DateTime.MinValue;
-                Pump(() => CEnvir.ConnectionMessage.Contains("Attempt:1"));
+                GameSession.Wait(() => CEnvir.ConnectionMessage.Contains("Attempt:1"));
                 Assert.Null(CEnvir.Connection);
                 Assert.StartsWith("Attempting to connect to the server. Attempt:1 (", CEnvir.ConnectionMessage);
-            }
-            finally
-            {
-                Config.Port = oldPort;
-                CEnvir.StartInformation = null;
-                CEnvir.Connection?.Disconnect();
-                CEnvir.Connection = null;
-                Scenes.GameScene.Game?.Dispose();
             }
         }
     }

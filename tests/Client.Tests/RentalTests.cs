@@ -1,10 +1,7 @@
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Client.Controls;
 using Client.Envir;
-using Client.Envir.Translations;
 using Client.Scenes;
 using Client.Scenes.Views;
 using Library;
@@ -17,48 +14,11 @@ namespace Client.Tests
 {
     /// <summary>Appearance rental, skill level-up and gem extraction, client and server stand-in joined by a loopback link.</summary>
     [Collection("Settings")]
-    public class RentalTests : IDisposable
+    public class RentalTests : GameSession
     {
-        private readonly PlayerConnection server;
         private readonly GameScene game;
 
-        public RentalTests()
-        {
-            CEnvir.Loaded = true;
-            if (!(CEnvir.Language is EnglishMessages)) CEnvir.Language = new EnglishMessages();
-            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
-            SEnvir.Player = new PlayerState { Gold = 60000, GameGold = 50000 };
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            TcpClient client = new TcpClient();
-            client.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
-            server = new PlayerConnection(listener.AcceptTcpClient());
-            listener.Stop();
-            CEnvir.Connection = new CConnection(client);
-            CEnvir.Enqueue(new C.StartGame { CharacterName = SEnvir.Player.Name });
-            Pump(() => GameScene.Game?.User.GameGold?.Amount == 50000 && GameScene.Game.User.Discipline.Level == 1);
-            game = GameScene.Game;
-        }
-
-        public void Dispose()
-        {
-            CEnvir.Connection.Disconnect();
-            CEnvir.Connection = null;
-            server.Disconnect();
-            game.Dispose();
-            CEnvir.StartInformation = null;
-        }
-
-        private void Pump(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(5); !done(); Thread.Sleep(5))
-            {
-                Assert.True(DateTime.Now < end, "no answer");
-                CEnvir.Now = DateTime.Now;
-                CEnvir.Connection.Process();
-                server.Process();
-            }
-        }
+        public RentalTests() : base(() => GameScene.Game?.User.GameGold?.Amount == 50000 && GameScene.Game.User.Discipline.Level == 1, new PlayerState { Gold = 60000, GameGold = 50000 }) => game = GameScene.Game;
 
         private static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         private static void Click(DXControl control) => control.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));

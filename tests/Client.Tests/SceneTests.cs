@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Client.Controls;
 using Client.Envir;
-using Client.Envir.Translations;
 using Client.Models;
 using Client.Scenes;
 using Library;
@@ -58,28 +57,12 @@ namespace Client.Tests
             }
         }
 
-        private static void Pump(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
-            {
-                CEnvir.Now = DateTime.Now;
-                CEnvir.ProcessConnection();
-            }
-        }
-
         [Fact]
         public void EnteringTheGameShowsTheViewAndAnItemPickedUpMovesIntoAnotherGrid()
         {
-            Globals.LoadData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "GameData.txt"));
-            CEnvir.Language ??= new EnglishMessages();
-            int oldPort = Config.Port;
-            CEnvir.ConnectionTime = DateTime.MinValue;
-            DXControl.ActiveScene?.Dispose();
-            try
+            using (new GameSession())
             {
-                CEnvir.Loaded = true;
-                Config.Port = SEnvir.Start(0);
-                Pump(() => GameScene.Game?.MapControl.Objects.Count == 21);
+                GameSession.Wait(() => GameScene.Game?.MapControl.Objects.Count == 21);
                 GameScene game = GameScene.Game;
                 Assert.Equal(new[] { 6, 2, 1 }, game.MapControl.Piles.Groups.Select(x => x.Items.Count));
                 int slot = Array.FindIndex(game.Inventory, x => x?.Info?.ItemName == "Healing Potion");
@@ -89,21 +72,12 @@ namespace Client.Tests
                 game.InventoryBox.Grid.Grid[slot].OnMouseClick(click);
                 Assert.Same(potion, game.MouseItem);
                 game.CharacterBox.Grid[(int)EquipmentSlot.Helmet].OnMouseClick(click);
-                Pump(() => game.Equipment[(int)EquipmentSlot.Helmet] != null);
+                GameSession.Wait(() => game.Equipment[(int)EquipmentSlot.Helmet] != null);
 
                 Assert.Equal(potion.InfoIndex, game.Equipment[(int)EquipmentSlot.Helmet].InfoIndex);
                 Assert.Null(game.Inventory[slot]);
                 Assert.Null(SEnvir.Player.Inventory[slot]);
                 Assert.Null(DXItemCell.SelectedCell);
-            }
-            finally
-            {
-                SEnvir.Stop();
-                Config.Port = oldPort;
-                CEnvir.StartInformation = null;
-                CEnvir.Connection?.Disconnect();
-                CEnvir.Connection = null;
-                GameScene.Game?.Dispose();
             }
         }
     }
