@@ -10,13 +10,12 @@ namespace Client.Envir
         {
             GameScene game = GameScene.Game;
             if (game == null) return;
-            if (p.Inventory != null) Array.Copy(p.Inventory, game.Inventory, Math.Min(p.Inventory.Length, game.Inventory.Length));
             foreach (ClientUserCurrency currency in p.Currencies ?? new List<ClientUserCurrency>())
             {
                 ClientUserCurrency own = game.User.Currencies.FirstOrDefault(x => x.CurrencyIndex == currency.CurrencyIndex);
                 if (own != null) own.Amount = currency.Amount;
             }
-            game.RefreshGrids();
+            game.SetInventory(p.Inventory);
             if (game.NPCRecycleBox.IsVisible) game.NPCRecycleBox.SetPage(game.RecyclePage);
             if (!string.IsNullOrEmpty(p.Message)) game.ReceiveChat(p.Message, p.Success ? MessageType.System : MessageType.Hint);
         }

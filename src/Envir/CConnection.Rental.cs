@@ -33,7 +33,7 @@ namespace Client.Envir
             GameScene game = GameScene.Game;
             if (game == null) return;
             if (p.Magic?.Info != null) game.User.Magics[p.Magic.Info] = p.Magic;
-            SetInventory(game, p.Inventory);
+            game.SetInventory(p.Inventory);
             game.NPCSkillLevelUpBox.NotifyMagicChanged();
         }
 
@@ -48,14 +48,7 @@ namespace Client.Envir
             if (game == null || !p.Success) return;
             ClientUserCurrency gold = game.User.Currencies.FirstOrDefault(x => x.Info?.Type == CurrencyType.Gold);
             if (gold != null) gold.Amount = p.Gold;
-            SetInventory(game, p.Inventory);
-        }
-
-        private static void SetInventory(GameScene game, ClientUserItem[] inventory)
-        {
-            if (inventory == null) return;
-            Array.Copy(inventory, game.Inventory, Math.Min(inventory.Length, game.Inventory.Length));
-            game.RefreshGrids();
+            game.SetInventory(p.Inventory);
         }
     }
 }

@@ -110,6 +110,13 @@ namespace Client.Scenes
             return grid == GridType.Inventory ? Inventory : grid == GridType.Equipment || grid == GridType.HorseEquipment ? Equipment : null;
         }
 
+        /// <summary>Takes the bag as the server sent it, then shows it.</summary>
+        public void SetInventory(ClientUserItem[] inventory)
+        {
+            if (inventory != null) Array.Copy(inventory, Inventory, Math.Min(inventory.Length, Inventory.Length));
+            RefreshGrids();
+        }
+
         /// <summary>After the server changed items: every cell shows its item again, and no cell stays locked.</summary>
         public void RefreshGrids()
         {

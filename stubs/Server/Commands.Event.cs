@@ -5,11 +5,6 @@ namespace Server
 {
     public static partial class Commands
     {
-        private static void Push(Library.Network.Packet p)
-        {
-            foreach (PlayerConnection connection in SEnvir.Connections) connection.Enqueue(p);
-        }
-
         /// <summary>antibot [seconds]: sends an image-code check (default 60 s).</summary>
         public static void Antibot(string[] args)
         {

@@ -7,7 +7,7 @@ namespace Server
     {
         public static void Npc(string[] args)
         {
-            foreach (PlayerConnection connection in SEnvir.Connections) connection.Enqueue(new S.NPCResponse { PageIndex = int.Parse(args[0]) });
+            Push(new S.NPCResponse { PageIndex = int.Parse(args[0]) });
         }
     }
 }

@@ -29,6 +29,12 @@ namespace Server
             }
         }
 
+        /// <summary>Sends the packet to every connected player.</summary>
+        private static void Push(Library.Network.Packet p)
+        {
+            foreach (PlayerConnection connection in SEnvir.Connections) connection.Enqueue(p);
+        }
+
         public static void Help(string[] args)
         {
             SEnvir.Log("Commands: " + string.Join(", ", All.Select(x => x.Name.ToLowerInvariant())));

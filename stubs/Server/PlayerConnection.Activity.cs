@@ -100,7 +100,7 @@ namespace Server
             foreach (Globals.DailyRewardComponent c in entry?.Components ?? new List<Globals.DailyRewardComponent>())
             {
                 ItemInfo info = Globals.ItemInfoList.Binding.FirstOrDefault(x => x.ItemName == c.ItemName);
-                int slot = Array.IndexOf(Player.Inventory, null);
+                int slot = Player.FreeInventorySlot();
                 if (info?.ItemEffect == ItemEffect.Gold) Player.Gold += c.Amount;
                 else if (info != null && slot >= 0) Player.Inventory[slot] = new ClientUserItem(info, c.Amount);
             }

@@ -41,7 +41,7 @@ namespace Server
                 : info.ExtraItem != null && (extra?.InfoIndex != info.ExtraItem.Index || extra.Count < info.ExtraAmount) ? $"Bring {info.ExtraAmount}x {info.ExtraItem.ItemName}."
                 : info.Ingredients.Where(x => Player.BagCount(x.Item.Index) < x.Amount).Select(x => $"Not enough {x.Item.ItemName}.").FirstOrDefault()
                 ?? info.Costs.Where(x => Player.CurrencyAmount(x.Currency) < x.Amount).Select(x => $"Not enough {x.Currency.Name}.").FirstOrDefault()
-                ?? (Array.IndexOf(Player.Inventory, null) < 0 ? "Your bag is full." : null);
+                ?? (Player.FreeInventorySlot() < 0 ? "Your bag is full." : null);
             if (refusal == null)
             {
                 Player.BagTakeAt(p.Recipe.Slot, 1);

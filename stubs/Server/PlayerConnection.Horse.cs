@@ -23,7 +23,7 @@ namespace Server
                 Player.HorseItemsGiven = true;
                 foreach ((int item, long count, decimal experience) in new[] { (13, 1L, 5000m), (19, 1L, 800m), (20, 1L, 3000m), (14, 5L, 0m) })
                 {
-                    int slot = Array.IndexOf(Player.Inventory, null);
+                    int slot = Player.FreeInventorySlot();
                     if (slot < 0) break;
                     Player.Inventory[slot] = new ClientUserItem(Globals.Find(Globals.ItemInfoList, item), count) { Experience = experience };
                     Enqueue(new S.HorseItemChanged { Grid = GridType.Inventory, Slot = slot, Item = Player.Inventory[slot], Success = true });

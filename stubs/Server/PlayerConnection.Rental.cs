@@ -97,7 +97,7 @@ namespace Server
                 Player.Gold -= cost;
                 foreach (int index in indices)
                 {
-                    Player.Inventory[Array.IndexOf(Player.Inventory, null)] = new ClientUserItem(gems[index], 1);
+                    Player.Inventory[Player.FreeInventorySlot()] = new ClientUserItem(gems[index], 1);
                     gems.RemoveAt(index);
                 }
                 if (p.Indices == null && --tool.Count == 0) Player.Inventory[Array.IndexOf(Player.Inventory, tool)] = null;

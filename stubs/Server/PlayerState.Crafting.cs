@@ -65,7 +65,7 @@ namespace Server
                 stack.Count += item.Count;
                 return true;
             }
-            int slot = Array.IndexOf(Inventory, null);
+            int slot = FreeInventorySlot();
             if (slot < 0) return false;
             Inventory[slot] = item;
             return true;

@@ -31,7 +31,5 @@ namespace Server
         };
         /// <summary>The inventory slot of the scroll last used; -1 when none.</summary>
         public int TeleportScrollSlot = -1;
-
-        public int FreeInventorySlot() => Array.IndexOf(Inventory, null);
     }
 }

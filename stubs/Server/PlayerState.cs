@@ -35,9 +35,11 @@ namespace Server
         public ClientUserItem AddItem(int index, long count)
         {
             ItemInfo info = Globals.Find(Globals.ItemInfoList, index);
-            int slot = Array.IndexOf(Inventory, null);
+            int slot = FreeInventorySlot();
             return info == null || slot < 0 ? null : Inventory[slot] = new ClientUserItem(info, count);
         }
+
+        public int FreeInventorySlot() => Array.IndexOf(Inventory, null);
 
         public ClientUserItem[] GetGrid(GridType grid)
         {
