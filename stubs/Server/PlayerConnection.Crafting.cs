@@ -10,7 +10,6 @@ namespace Server
     {
         partial void EnterGameCrafting()
         {
-            Player.GiveCraftingItems();
             AnswerCrafting(null, null);
         }
 

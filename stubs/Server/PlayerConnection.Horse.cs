@@ -18,22 +18,6 @@ namespace Server
 
         partial void EnterGameHorse()
         {
-            if (!Player.HorseItemsGiven)
-            {
-                Player.HorseItemsGiven = true;
-                foreach ((int item, long count, decimal experience) in new[] { (13, 1L, 5000m), (19, 1L, 800m), (20, 1L, 3000m), (14, 5L, 0m) })
-                {
-                    int slot = Player.FreeInventorySlot();
-                    if (slot < 0) break;
-                    Player.Inventory[slot] = new ClientUserItem(Globals.Find(Globals.ItemInfoList, item), count) { Experience = experience };
-                    Enqueue(new S.HorseItemChanged { Grid = GridType.Inventory, Slot = slot, Item = Player.Inventory[slot], Success = true });
-                }
-                foreach ((int item, EquipmentSlot slot) in new[] { (21, EquipmentSlot.Stone), (22, EquipmentSlot.Emblem) })
-                {
-                    Player.Equipment[(int)slot] = new ClientUserItem(Globals.Find(Globals.ItemInfoList, item), 1);
-                    Enqueue(new S.HorseItemChanged { Grid = GridType.Equipment, Slot = (int)slot, Item = Player.Equipment[(int)slot], Success = true });
-                }
-            }
             SendHorseInfo();
         }
 

@@ -6,13 +6,9 @@ namespace Server
 {
     public partial class PlayerState
     {
-        private bool CraftingItemsGiven;
-
-        /// <summary>A crafter's first visit: recipes, materials, and crafted items to recycle (once), from the middle of the bag on.</summary>
-        public void GiveCraftingItems()
+        /// <summary>The crafting starter items: recipes, materials, and crafted items to recycle, from the middle of the bag on.</summary>
+        private void GiveCraftingItems()
         {
-            if (CraftingItemsGiven) return;
-            CraftingItemsGiven = true;
             int slot = Inventory.Length / 2;
             foreach (ClientUserItem item in new[]
             {

@@ -13,7 +13,18 @@ namespace Server
         public string HorseName = string.Empty;
         public int HorseLevel = 1, HorseExperience;
         public long FamePoints = 5000;
-        public bool HorseItemsGiven;
+
+        /// <summary>Runes with experience, hay, and the stance and emblem the character view draws.</summary>
+        private void GiveStartingHorseItems()
+        {
+            foreach ((int item, long count, decimal experience) in new[] { (13, 1L, 5000m), (19, 1L, 800m), (20, 1L, 3000m), (14, 5L, 0m) })
+            {
+                ClientUserItem added = AddItem(item, count);
+                if (added != null) added.Experience = experience;
+            }
+            foreach ((int item, EquipmentSlot slot) in new[] { (21, EquipmentSlot.Stone), (22, EquipmentSlot.Emblem) })
+                Equipment[(int)slot] = new ClientUserItem(Globals.Find(Globals.ItemInfoList, item), 1);
+        }
 
         /// <summary>The horse buff: the ridden horse's stats at its level plus the stats the runes in its slots carry.</summary>
         public ClientBuffInfo GetHorseBuff()

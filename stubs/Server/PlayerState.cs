@@ -29,6 +29,8 @@ namespace Server
             AddItem(Globals.ItemInfoList.Binding.FirstOrDefault(x => x.ItemEffect == ItemEffect.UniversalTeleport)?.Index ?? 0, 2);
             GiveStartingItems();
             GiveStartingRentalItems();
+            GiveStartingHorseItems();
+            GiveCraftingItems();
         }
 
         /// <summary>Puts the item into the first free bag slot; null when there is no such item or no room.</summary>
