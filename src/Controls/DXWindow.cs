@@ -99,6 +99,15 @@ namespace Client.Controls
             Movable = movable;
         }
 
+        /// <summary>Escape closes the window through its close button; with Escape Close All on, the key is left unhandled so the other open windows close too.</summary>
+        public override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.Handled || e.KeyCode != Keys.Escape || !CloseButton.Visible) return;
+            CloseButton.InvokeMouseClick();
+            if (!Config.EscapeCloseAll) e.Handled = true;
+        }
+
         /// <summary>Finds the window's setting for this game size, or makes one from where it stands.</summary>
         public void LoadSettings()
         {

@@ -40,11 +40,12 @@ namespace Client.Envir
             LoadLanguage();
         }
 
-        /// <summary>English texts may be edited in their .ini file; a Disabled language class keeps its built-in texts.</summary>
+        /// <summary>English texts may be edited in their .ini file, written back with every text; a Disabled language class keeps its built-in texts.</summary>
         public static void LoadLanguage()
         {
             StringMessages messages = Config.Language == "Polish" ? new PolishMessages() : new EnglishMessages();
             ConfigReader.Load(messages);
+            ConfigReader.Save(messages);
             Language = messages;
         }
 

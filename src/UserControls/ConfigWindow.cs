@@ -55,7 +55,7 @@ namespace Client.UserControls
             EscapeCloseAllBox.CheckedChanged += (o, e) => Save(() => Config.EscapeCloseAll = EscapeCloseAllBox.Checked);
 
             IPAddressBox = AddTextBox(AddSection(NetworkTab, CEnvir.Language.CommonControlConfigWindowNetworkTabUseIPAddressLabel, 52), Config.IPAddress, x => Config.IPAddress = x);
-            PortBox = AddTextBox(AddSection(NetworkTab, CEnvir.Language.CommonControlConfigWindowNetworkTabUsePortLabel, 52), Config.Port.ToString(), x => { if (int.TryParse(x, out int port)) Config.Port = port; });
+            PortBox = AddTextBox(AddSection(NetworkTab, CEnvir.Language.CommonControlConfigWindowNetworkTabUsePortLabel, 52), Config.Port.ToString(), x => { if (int.TryParse(x, out int port) && port >= 1 && port <= 65535) Config.Port = port; });
         }
 
         private static DXConfigSection AddSection(DXConfigTab tab, string title, int height)

@@ -78,8 +78,14 @@ namespace Client.Tests
             Click(help.Menu.Items.Keys.ElementAt(0));
             Assert.Equal((1, false), (help.Selected.Info.Order, help.Items[1].Visible));
 
+            help.Visible = Game.GuildBox.Visible = true;
+            Game.OnKeyDown(new KeyEventArgs(Keys.Escape));
+            Assert.Equal((true, false, true), (Game.GuildBox.Visible, help.Visible, Game.MenuBox.Visible));
             try
             {
+                help.Visible = Config.EscapeCloseAll = true;
+                Game.OnKeyDown(new KeyEventArgs(Keys.Escape));
+                Assert.Equal((false, false, true), (Game.GuildBox.Visible, help.Visible, Game.MenuBox.Visible));
                 Config.Language = "Polish";
                 CEnvir.LoadLanguage();
                 help.Visible = true;
@@ -87,6 +93,7 @@ namespace Client.Tests
             }
             finally
             {
+                Config.EscapeCloseAll = false;
                 Config.Language = "English";
                 CEnvir.Language = new EnglishMessages();
             }

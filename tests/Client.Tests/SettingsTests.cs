@@ -1,5 +1,6 @@
 using Client.Envir;
 using Client.Envir.Translations;
+using Client.UserControls;
 using Library;
 
 namespace Client.Tests
@@ -41,6 +42,13 @@ namespace Client.Tests
             Assert.IsType<EnglishMessages>(CEnvir.Language);
             Assert.Equal("Piles: {0}", CEnvir.Language.GroundLootCount);
             Assert.Equal("Design {0}", CEnvir.Language.CraftingDesignLabel);
+            string[] written = File.ReadAllLines(Path.Combine(directory, "Translations", "EnglishMessages.ini"));
+            Assert.Contains("GroundLootCount=Piles: {0}", written);
+            Assert.Contains("CraftingDesignLabel=Design {0}", written);
+
+            int port = Config.Port;
+            new ConfigWindow().PortBox.TextBox.Text = "71101";
+            Assert.Equal(port, Config.Port);
         }
     }
 }
