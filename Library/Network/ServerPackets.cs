@@ -107,6 +107,7 @@ namespace Library.Network.ServerPackets
     public sealed class DailyRewardClaimed : Packet
     {
         public int DayIndex;
+        public ClientUserItem[] Inventory;
     }
 
     public sealed class TowerHudUpdate : Packet

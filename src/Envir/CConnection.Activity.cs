@@ -29,6 +29,7 @@ namespace Client.Envir
         public void Process(S.DailyRewardClaimed p)
         {
             GameScene.Game?.DailyRewardBox.RewardClaimed(p);
+            GameScene.Game?.SetInventory(p.Inventory);
         }
 
         public void Process(S.HuntAnalyzerGain p)

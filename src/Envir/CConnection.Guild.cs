@@ -58,6 +58,8 @@ namespace Client.Envir
             if (!p.Success) return;
             game.CurrentMap = Globals.Find(Globals.MapInfoList, p.MapIndex);
             game.User.CurrentLocation = p.Location;
+            game.MapControl.Objects.Clear();
+            game.MapControl.Piles.Build(null);
             game.Inventory[p.ScrollSlot] = p.Scroll;
             game.RefreshGrids();
             game.BigMapBox.SetMap(game.CurrentMap);

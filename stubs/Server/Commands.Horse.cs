@@ -6,14 +6,15 @@ namespace Server
 {
     public static partial class Commands
     {
-        /// <summary>tame Red: the player tames that mount if its gate allows (rebirth 0, the player's level).</summary>
+        /// <summary>tame Red: the player tames that mount if its gate allows (the player's rebirth and level).</summary>
         public static void Tame(string[] args)
         {
             HorseType horse = (HorseType)Enum.Parse(typeof(HorseType), args[0], true);
-            if (!HorseProgressionRules.CanTame(horse, 0, SEnvir.Player.Level))
+            int rebirth = SEnvir.Player.Stats[Stat.Rebirth];
+            if (!HorseProgressionRules.CanTame(horse, rebirth, SEnvir.Player.Level))
             {
                 HorseProgressionGate gate = HorseProgressionRules.GetGate(horse);
-                SEnvir.Log($"Refused: {horse} needs R{gate.MinimumRebirth} level {gate.MinimumLevel}; the player is R0 level {SEnvir.Player.Level}.");
+                SEnvir.Log($"Refused: {horse} needs R{gate.MinimumRebirth} level {gate.MinimumLevel}; the player is R{rebirth} level {SEnvir.Player.Level}.");
                 return;
             }
             SEnvir.Player.HorseUnlockMask |= HorseProgressionRules.Bit(horse);

@@ -106,7 +106,7 @@ namespace Server
             }
             Player.DailyClaimed = true;
             Player.LastDailyClaim = DateTime.Today;
-            Enqueue(new S.DailyRewardClaimed { DayIndex = Player.DailyDay });
+            Enqueue(new S.DailyRewardClaimed { DayIndex = Player.DailyDay, Inventory = Player.Inventory });
         }
 
         public void Process(C.HuntAnalyzerState p)

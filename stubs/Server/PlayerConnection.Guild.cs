@@ -137,7 +137,7 @@ namespace Server
             return true;
         }
 
-        /// <summary>Moves the player to the route's map if the scroll is still there and the player meets the route's level and rebirth; only then is the scroll used up.</summary>
+        /// <summary>Moves the player to the route's map if the scroll is still there and the player meets the route's level and rebirth; only then is the scroll used up and the new map's NPCs sent.</summary>
         public void Process(C.UniversalTeleportSelect p)
         {
             int slot = Player.TeleportScrollSlot;
@@ -158,6 +158,7 @@ namespace Server
             if (--scroll.Count <= 0) Player.Inventory[slot] = scroll = null;
             Player.TeleportScrollSlot = -1;
             Enqueue(new S.UniversalTeleport { Success = true, Message = $"You teleported to {map.Description}.", MapIndex = map.Index, Location = Player.Location, ScrollSlot = slot, Scroll = scroll });
+            SendNPCsInView();
         }
     }
 }

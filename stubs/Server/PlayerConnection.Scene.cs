@@ -19,6 +19,21 @@ namespace Server
         partial void EnterGameScene()
         {
             Point at = Player.Location;
+            SendNPCsInView();
+            int n = 0;
+            foreach (MonsterInfo monster in Globals.MonsterInfoList.Binding.Take(4))
+                Enqueue(new S.ObjectMonster { ObjectID = MonsterObjectBase + (uint)monster.Index, MonsterIndex = monster.Index, Location = new Point(at.X - 9 + n++ * 3, at.Y + 6), Direction = MirDirection.Down });
+            for (int i = 0; i < Player.GroundItems.Count; i++)
+            {
+                var ground = Player.GroundItems[i];
+                Enqueue(new S.ObjectItem { ObjectID = ItemObjectBase + (uint)i, Item = new ClientUserItem(Globals.Find(Globals.ItemInfoList, ground.Item), ground.Count), Location = new Point(at.X + ground.Offset.X, at.Y + ground.Offset.Y) });
+            }
+        }
+
+        /// <summary>Sends the NPCs of the player's map in a row above him; only these answer an NPC call.</summary>
+        private void SendNPCsInView()
+        {
+            Point at = Player.Location;
             Player.NPCsInView.Clear();
             int n = 0;
             foreach (NPCInfo npc in Globals.NPCInfoList.Binding.Where(x => x.Region?.Map?.Index == Player.MapIndex))
@@ -26,14 +41,6 @@ namespace Server
                 uint id = NPCObjectBase + (uint)npc.Index;
                 Player.NPCsInView[id] = npc;
                 Enqueue(new S.ObjectNPC { ObjectID = id, NPCIndex = npc.Index, Location = new Point(at.X - 7 + n++ * 2, at.Y - 5) });
-            }
-            n = 0;
-            foreach (MonsterInfo monster in Globals.MonsterInfoList.Binding.Take(4))
-                Enqueue(new S.ObjectMonster { ObjectID = MonsterObjectBase + (uint)monster.Index, MonsterIndex = monster.Index, Location = new Point(at.X - 9 + n++ * 3, at.Y + 6), Direction = MirDirection.Down });
-            for (int i = 0; i < Player.GroundItems.Count; i++)
-            {
-                var ground = Player.GroundItems[i];
-                Enqueue(new S.ObjectItem { ObjectID = ItemObjectBase + (uint)i, Item = new ClientUserItem(Globals.Find(Globals.ItemInfoList, ground.Item), ground.Count), Location = new Point(at.X + ground.Offset.X, at.Y + ground.Offset.Y) });
             }
         }
 
@@ -58,6 +65,7 @@ namespace Server
                 to[p.ToSlot] = item;
             }
             Enqueue(new S.ItemMove { FromGrid = p.FromGrid, FromSlot = p.FromSlot, ToGrid = p.ToGrid, ToSlot = p.ToSlot, Success = success });
+            if (success && (p.FromGrid == GridType.HorseEquipment || p.ToGrid == GridType.HorseEquipment)) SendHorseInfo();
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Server
         public long GameGold = Settings.GameGold;
         public int MapIndex = Settings.MapIndex;
         public Point Location = Settings.Location;
-        public Stats Stats = new Stats { [Stat.DropRate] = 25, [Stat.Drops] = 25 };
+        public Stats Stats = new Stats { [Stat.DropRate] = 25, [Stat.Drops] = 25, [Stat.Rebirth] = Settings.Rebirth };
         public ClientUserItem[] Inventory = new ClientUserItem[Globals.InventorySize];
         public ClientUserItem[] Equipment = new ClientUserItem[Math.Max(Globals.EquipmentSize, 29)];
         public List<ClientUserMagic> Magics = new List<ClientUserMagic>();

@@ -15,6 +15,7 @@ namespace Server
         public static MirClass Class { get; set; } = MirClass.Warrior;
         public static MirGender Gender { get; set; } = MirGender.Male;
         public static int Level { get; set; } = 1;
+        public static int Rebirth { get; set; }
         public static long Experience { get; set; }
         public static long Gold { get; set; } = 1000;
         public static long GameGold { get; set; } = 100;

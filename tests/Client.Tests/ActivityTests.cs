@@ -167,6 +167,13 @@ namespace Client.Tests
             CEnvir.Enqueue(new C.ClaimDailyReward()); // the stand-in refuses it too once claimed
             Settle();
             Assert.Equal(gold + 10000, Player.Gold);
+
+            SEnvir.CommandQueue.Enqueue("daily 3");
+            Pump(() => pickUp.Enabled);
+            int slot = Array.IndexOf(Game.Inventory, null);
+            Click(pickUp);
+            Pump(() => Game.Inventory[slot] != null);
+            Assert.Equal(("Iron Ore", 10L), (Game.Inventory[slot].Info.ItemName, Game.Inventory[slot].Count));
         }
 
         [Fact]

@@ -150,8 +150,12 @@ namespace Client.Tests
             Pump(() => Game.UniversalTeleportBox.Visible);
             list.SelectedItem = list.Items.First();
             Click(Button(Game.UniversalTeleportBox, "Teleport"));
-            Pump(() => Game.CurrentMap.Index == 2);
+            Pump(() => Game.CurrentMap.Index == 2 && Game.MapControl.Objects.Count == 2);
             Assert.Equal((1L, "Serpent Valley", 2), (Game.Inventory[scroll].Count, Game.BigMapBox.Text, SEnvir.Player.MapIndex));
+            Assert.Equal(new[] { "Valley Trader", "Valley Porter" }, Game.MapControl.Objects.Select(x => x.Name));
+            Rectangle trader = Game.MapControl.CellArea(Game.MapControl.Objects[0].CurrentLocation);
+            Game.MapControl.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, trader.X + trader.Width / 2, trader.Y + trader.Height / 2, 0));
+            Pump(() => Game.MaterialExchangeBox.Visible);
 
             Game.UniversalTeleportBox.SetEntries(null);
             Assert.Equal(("No routes are available for this character.", false), (list.Items.Single().Label.Text, Button(Game.UniversalTeleportBox, "Teleport").Enabled));

@@ -60,6 +60,9 @@ namespace Client.Tests
             DXButton select = Field<DXButton>(Game.HorseBox, "StableSelectButton");
             buttons[HorseType.Red].InvokeMouseClick();
             Assert.False(select.Enabled);
+            (SEnvir.Player.Stats[Stat.Rebirth], SEnvir.Player.Level) = (1, 50);
+            Commands.Run("tame Red");
+            Pump(() => select.Enabled);
             buttons[HorseType.White].InvokeMouseClick();
             select.InvokeMouseClick();
             Pump(() => Game.User.StableHorse == HorseType.White);
@@ -90,6 +93,11 @@ namespace Client.Tests
             Assert.False(Game.InventoryBox.Grid.Grid[rune].Locked);
             Assert.Equal(10, SEnvir.Player.Inventory[rune].AddedStats[Stat.MaxDC]);
             Assert.Equal(4900, SEnvir.Player.FamePoints);
+
+            int maxDC = Game.User.Buffs.Single(x => x.Type == BuffType.Horse).Stats[Stat.MaxDC];
+            Game.InventoryBox.Grid.Grid[rune].InvokeMouseClick();
+            Game.HorseBox.RuneGrid[0].InvokeMouseClick();
+            Pump(() => Game.User.Buffs.Single(x => x.Type == BuffType.Horse).Stats[Stat.MaxDC] == maxDC + 10);
         }
 
         [Fact]
