@@ -35,6 +35,7 @@ namespace Client.Tests
             Assert.True(game.AtlasBox.IsVisible);
             Assert.Equal(new[] { "Ancient Dragon", "Bone Lord", "Cursed Mage", "Evil Snake", "Forest Yeti", "Golden Pig", "Hen", "Oma King", "Oma Warrior", "Red Moon Spider", "Skeleton Captain", "Storm Titan", "Zuma King" },
                 Texts(Rows(game.AtlasBox, "MonsterRow")));
+            Assert.All(All(game.AtlasBox).Where(x => x.GetType().Name == "MonsterRow"), x => Assert.InRange(x.Location.Y + x.Size.Height, 0, x.Parent.Size.Height));
             string[] panel = All(game.AtlasBox).OfType<DXLabel>().Where(x => x.IsVisible).Select(x => x.Text).ToArray();
             Assert.Contains("Level: 60", panel);
             Assert.Contains("Type: World Boss", panel);

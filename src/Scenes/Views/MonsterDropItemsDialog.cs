@@ -47,6 +47,7 @@ public sealed class MonsterDropItemsDialog : DXWindow
     {
         _results = new List<DropInfo>();
         _scroll.MaxValue = 0;
+        _scroll.Value = 0;
         
        foreach (DropInfo dropInfo in Globals.DropInfoList.Binding)
        {

@@ -164,7 +164,7 @@ namespace Client.Scenes.Views
                 Size = new Size(180, _monsterTab.Size.Height - (_header.Location.Y + _header.Size.Height + 12))
             };
 
-            const int _rowCount = 24;
+            int _rowCount = (listArea.Size.Height + 1) / 21;
             _rows = new MonsterRow[_rowCount];
             for (int i = 0; i < _rowCount; i++)
             {

@@ -725,6 +725,8 @@ namespace Client.Scenes.Views
 
                 if (Selected)
                     NameLabel.ForeColour = Color.White;
+                else
+                    NameLabel.ForeColour = _state == RowState.Lock ? Color.FromArgb(165, 165, 165) : _state == RowState.Max ? Color.FromArgb(190, 190, 190) : Color.White;
             }
         }
     }
