@@ -102,7 +102,9 @@ namespace Client.Tests
             DXListBox list = Get<DXListBox>(box, "SkillList");
             string Rows() => string.Join("; ", list.Items.Select(x => string.Join(" ", x.Controls.OfType<DXLabel>().Select(l => l.Text).Where(t => t != ""))));
             Assert.Equal("Slaying Upgrade: 3 -> 4; Swordsmanship Level 7 / MAX", Rows());
-            Click(list.Items.Last()); Click(list.Items.First()); Assert.Equal(System.Drawing.Color.FromArgb(190, 190, 190), Get<DXLabel>(list.Items.Last(), "NameLabel").ForeColour);
+            Click(list.Items.Last());
+            Click(list.Items.First());
+            Assert.Equal(System.Drawing.Color.FromArgb(190, 190, 190), Get<DXLabel>(list.Items.Last(), "NameLabel").ForeColour);
 
             MagicInfo slaying = Globals.Find(Globals.MagicInfoList, 2), sword = Globals.Find(Globals.MagicInfoList, 1);
             game.User.Magics[slaying].Level = 1;
