@@ -67,6 +67,11 @@ namespace Server
         public void Process(C.NPCRecycle p)
         {
             ClientUserItem item = Player.BagItem(p.Item);
+            if (item?.Info?.ItemType == ItemType.HorseRune && !p.CleanNegativeResistance)
+            {
+                ResetHorseRune(item);
+                return;
+            }
             CraftingRecipeInfo recipe = item?.ProfessionCraftingOriginIndex > 0 ? Globals.Find(Globals.CraftingRecipeInfoList, item.ProfessionCraftingOriginIndex) : null;
             CraftingInfo crafting = recipe == null && item?.CraftingOriginIndex > 0 ? Globals.Find(Globals.CraftingInfoList, item.CraftingOriginIndex) : null;
             List<(ItemInfo Item, long Amount)> parts = recipe != null
@@ -95,6 +100,24 @@ namespace Server
                 foreach (var refund in refunds) Player.BagAdd(new ClientUserItem(refund.Item, refund.Amount));
             }
             AnswerCrafting(refusal, $"Recycled {count}x {item?.Info?.ItemName} into {string.Join(", ", refunds.Select(x => $"{x.Amount}x {x.Item.ItemName}"))}.");
+        }
+
+        /// <summary>Takes a horse rune back to +0 without the stats its upgrades added, for the gold and Gem Essence the recycle window asks.</summary>
+        private void ResetHorseRune(ClientUserItem rune)
+        {
+            int plus = rune.Level - 1, essence = Globals.GetHorseRuneResetCatalystCount(plus);
+            long gold = Globals.GetHorseRuneResetGoldCost(plus);
+            ItemInfo catalyst = Globals.ItemInfoList.Binding.First(x => x.ItemName == PlayerState.GemEssenceName);
+            string refusal = plus <= 0 ? "That rune has no upgrades." : Player.Gold < gold ? "Not enough Gold."
+                : Player.BagCount(catalyst.Index) < essence ? $"Bring {essence}x {catalyst.ItemName}." : null;
+            if (refusal == null)
+            {
+                Player.Gold -= gold;
+                Player.BagTake(catalyst.Index, essence);
+                rune.Level = 1;
+                rune.AddedStats = new Stats();
+            }
+            AnswerCrafting(refusal, $"Reset {rune.Info.ItemName} +{plus} to +0 for {gold:#,##0} Gold and {essence}x {catalyst.ItemName}.");
         }
 
         public void Process(C.MaterialExchangeRequest p)

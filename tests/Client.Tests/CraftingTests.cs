@@ -61,6 +61,7 @@ namespace Client.Tests
             Link(10, window.ExtraCell);
             Tick(window);
             Assert.Equal(1, window.Crafting.Index);
+            Assert.Contains(window.Controls.OfType<DXLabel>(), x => x.Text == window.Crafting.Description);
             Click(Button(window, CEnvir.Language.NPCCraftingCraftButton));
             Assert.True(Game.InventoryBox.Grid.Grid[Slot(11)].Locked);
 
@@ -134,6 +135,19 @@ namespace Client.Tests
             Pump(() => Game.Inventory[robe].AddedStats[Stat.MagicResist] == 0);
             Assert.Contains(Game.ChatBox.Controls.OfType<DXLabel>(), x => x.Text == "Recycling it returns nothing.");
             Assert.Equal(1, Game.Inventory[robe].AddedStats[Stat.MaxAC]);
+
+            // A horse rune upgraded to +1 is reset to +0 for 250,000 Gold and 1 Gem Essence; a rune at +0 is refused.
+            int rune = Slot(13);
+            SEnvir.Player.Gold = 300000;
+            CEnvir.Enqueue(new C.NPCHorseRuneUpgrade { Rune = new CellLinkInfo { GridType = GridType.Inventory, Slot = rune, Count = 1 }, Stat = HorseRuneUpgradeStat.DC });
+            CEnvir.Enqueue(new C.NPCRecycle { Item = new CellLinkInfo { GridType = GridType.Inventory, Slot = Slot(20), Count = 1 } });
+            Pump(() => Game.ChatBox.Controls.OfType<DXLabel>().Any(x => x.Text == "That rune has no upgrades."));
+            Click(Game.InventoryBox.Grid.Grid[rune]);
+            Click(window.ItemGrid.Grid[0]);
+            Assert.Equal((2, 300000L, 2L), (Game.Inventory[rune].Level, Gold, Count(53)));
+            Click(Button(window, "RESET HORSE RUNE"));
+            Pump(() => Game.Inventory[rune].Level == 1);
+            Assert.Equal((50000L, 1L, 0), (Gold, Count(53), Game.Inventory[rune].AddedStats.Count));
         }
 
         [Fact]

@@ -534,14 +534,6 @@ namespace Client.Scenes.Views
             return System.Math.Max(0, (item?.Level ?? 1) - 1);
         }
 
-        private long GetHorseRuneUpgradeCost(int nextPlus)
-        {
-            if (nextPlus <= 3) return 250000L;
-            if (nextPlus <= 6) return 750000L;
-            if (nextPlus <= 9) return 2000000L;
-            return 5000000L;
-        }
-
         private long GetHorseRuneRecycleRefundAmount(int plus)
         {
             return 0L; // Resetting a Horse Rune is not a disassembly refund.
@@ -549,21 +541,12 @@ namespace Client.Scenes.Views
 
         private long GetHorseRuneResetGoldCost(int plus)
         {
-            if (plus <= 0) return 0L;
-
-            long total = 0L;
-            int max = System.Math.Min(10, plus);
-            for (int nextPlus = 1; nextPlus <= max; nextPlus++)
-            {
-                total += GetHorseRuneUpgradeCost(nextPlus);
-            }
-
-            return System.Math.Max(250000L, (long)System.Math.Ceiling(total * 0.25M));
+            return Globals.GetHorseRuneResetGoldCost(plus);
         }
 
         private int GetHorseRuneResetCatalystCount(int plus)
         {
-            return plus <= 0 ? 0 : System.Math.Max(1, (plus + 2) / 3);
+            return Globals.GetHorseRuneResetCatalystCount(plus);
         }
 
         private ItemInfo GetHorseRuneResetCatalyst()
