@@ -102,11 +102,12 @@ namespace Server
             AnswerCrafting(refusal, $"Recycled {count}x {item?.Info?.ItemName} into {string.Join(", ", refunds.Select(x => $"{x.Amount}x {x.Item.ItemName}"))}.");
         }
 
-        /// <summary>Takes a horse rune back to +0 without the stats its upgrades added, for the gold and Gem Essence the recycle window asks.</summary>
+        /// <summary>Takes a horse rune back to +0 without the stats its upgrades added, for the gold and Gem Essence the recycle window asks:
+        /// a quarter of 250,000 / 750,000 / 2,000,000 / 5,000,000 per plus over +1..3, +4..6, +7..9, +10 (at least 250,000), and one essence per three pluses begun.</summary>
         private void ResetHorseRune(ClientUserItem rune)
         {
-            int plus = rune.Level - 1, essence = Globals.GetHorseRuneResetCatalystCount(plus);
-            long gold = Globals.GetHorseRuneResetGoldCost(plus);
+            int plus = Math.Max(0, rune.Level - 1), essence = Math.Max(1, (plus + 2) / 3);
+            long gold = Math.Max(250000L, (long)Math.Ceiling(Enumerable.Range(1, Math.Min(10, plus)).Sum(x => x <= 3 ? 250000L : x <= 6 ? 750000L : x <= 9 ? 2000000L : 5000000L) * 0.25M));
             ItemInfo catalyst = Globals.ItemInfoList.Binding.First(x => x.ItemName == PlayerState.GemEssenceName);
             string refusal = plus <= 0 ? "That rune has no upgrades." : Player.Gold < gold ? "Not enough Gold."
                 : Player.BagCount(catalyst.Index) < essence ? $"Bring {essence}x {catalyst.ItemName}." : null;

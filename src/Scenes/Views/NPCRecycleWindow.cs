@@ -534,6 +534,14 @@ namespace Client.Scenes.Views
             return System.Math.Max(0, (item?.Level ?? 1) - 1);
         }
 
+        private long GetHorseRuneUpgradeCost(int nextPlus)
+        {
+            if (nextPlus <= 3) return 250000L;
+            if (nextPlus <= 6) return 750000L;
+            if (nextPlus <= 9) return 2000000L;
+            return 5000000L;
+        }
+
         private long GetHorseRuneRecycleRefundAmount(int plus)
         {
             return 0L; // Resetting a Horse Rune is not a disassembly refund.
@@ -541,12 +549,21 @@ namespace Client.Scenes.Views
 
         private long GetHorseRuneResetGoldCost(int plus)
         {
-            return Globals.GetHorseRuneResetGoldCost(plus);
+            if (plus <= 0) return 0L;
+
+            long total = 0L;
+            int max = System.Math.Min(10, plus);
+            for (int nextPlus = 1; nextPlus <= max; nextPlus++)
+            {
+                total += GetHorseRuneUpgradeCost(nextPlus);
+            }
+
+            return System.Math.Max(250000L, (long)System.Math.Ceiling(total * 0.25M));
         }
 
         private int GetHorseRuneResetCatalystCount(int plus)
         {
-            return Globals.GetHorseRuneResetCatalystCount(plus);
+            return plus <= 0 ? 0 : System.Math.Max(1, (plus + 2) / 3);
         }
 
         private ItemInfo GetHorseRuneResetCatalyst()
