@@ -211,6 +211,7 @@ namespace Client.Tests
             Assert.Equal("In 23h 0m", Status(DayOfWeek.Thursday, 11, 60));
             Assert.Equal("Upcoming", Status(DayOfWeek.Sunday, 9, 60));
             Assert.Equal("Finished", Status(DayOfWeek.Monday, 20, 60));
+            Assert.Equal("ACTIVE", EventCalendarDialog.StatusText(new ClientEventCalendarInfo { Day = (int)DayOfWeek.Sunday, StartTime = TimeSpan.FromHours(23), DurationMinutes = 180 }, new DateTime(2024, 5, 13, 1, 0, 0)));
         }
 
         [Fact]

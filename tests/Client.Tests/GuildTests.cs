@@ -72,6 +72,7 @@ namespace Client.Tests
         public void HelpShowsOnePageAtATimeAndTakesTheNewLanguageWhenOpened()
         {
             HelpDialog help = Game.HelpBox;
+            new HelpDialog { Parent = Game, Visible = false }.Dispose(); // hidden before LoadSettings gives it a record
             Assert.Equal(new[] { "Getting Started", "Crafting", "Horses" }, help.Menu.Items.Keys.Select(x => x.Label.Text));
             Click(help.Menu.Items.Keys.ElementAt(1));
             Assert.Equal(("Crafting", true), (help.Selected.Info.Title, help.Selected.Visible));

@@ -491,7 +491,7 @@ namespace Client.Scenes.Views
 
                 // The TimedOut latch makes the time-out handling run once per prompt; ShowPrompt
                 // clears it.
-                if (!TimedOut)
+                if (!TimedOut && !AutoCloseTime.HasValue)
                 {
                     TimedOut = true;
 

@@ -98,7 +98,7 @@ namespace Client.Scenes.Views
             for (int i = 0; i < Days; i++)
                 Rows[i].BindToRewardEntry(Library.Globals.GetDailyReward(i + 1, ProgressionTier, Rebirth), polishLanguage);
 
-            InfoLabel.Text = string.Format(CEnvir.Language.DailyRewardTodayFormat, CurrentDay);
+            InfoLabel.Text = ClaimedToday ? string.Format(CEnvir.Language.DailyRewardTodayClaimedFormat, CurrentDay) : string.Format(CEnvir.Language.DailyRewardTodayFormat, CurrentDay);
 
             NextRewardTime = LastClaimDate.AddDays(1);
             Remaining = NextRewardTime - DateTime.Now;

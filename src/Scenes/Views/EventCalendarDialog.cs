@@ -458,14 +458,17 @@ namespace Client.Scenes.Views
         /// Returns the occurrence in the Monday-based week that contains now. Example: now is
         /// Wednesday 10:00, so todayOffset = (3 + 6) % 7 = 2 and monday is two days back. An event
         /// with Day 0 (Sunday) gets eventOffset 6, which is the coming Sunday. An event with Day 1
-        /// at 18:00 gets this week's Monday 18:00, which is already past.
+        /// at 18:00 gets this week's Monday 18:00, which is already past. Last week's occurrence is
+        /// kept while it still runs, so a Sunday 23:00 event that lasts past midnight is active early
+        /// on Monday.
         /// </summary>
         private static DateTime GetThisWeekStart(ClientEventCalendarInfo info, DateTime now)
         {
             var todayOffset = ((int)now.DayOfWeek + 6) % 7;
             var monday = now.Date.AddDays(-todayOffset);
             var eventOffset = (info.Day + 6) % 7;
-            return monday.AddDays(eventOffset).Add(info.StartTime);
+            var start = monday.AddDays(eventOffset).Add(info.StartTime);
+            return start.AddDays(-7).AddMinutes(Math.Max(1, info.DurationMinutes)) > now ? start.AddDays(-7) : start;
         }
 
         private static DateTime GetThisWeekEnd(ClientEventCalendarInfo info, DateTime now)

@@ -109,7 +109,7 @@ namespace Client.Scenes.Views
             // A window that becomes visible is raised above the other windows. The new visibility
             // is stored so ApplySettings restores it.
             if(IsVisible) BringToFront();
-            Settings.Visible = nValue;            
+            if (Settings != null) Settings.Visible = nValue;            
             base.OnIsVisibleChanged(oValue, nValue);
         }
 

@@ -841,9 +841,10 @@ namespace Client.Scenes.Views
             int contentX = 8;
             int rowX = 8;
 
+            using Font measureFont = new Font(Config.FontName, CEnvir.FontSize(9F));
             _rowHeight = Math.Max(
                 14,
-                TextRenderer.MeasureText("Ag", new Font(Config.FontName, CEnvir.FontSize(9F))).Height
+                TextRenderer.MeasureText("Ag", measureFont).Height
             );
 
             for (int i = 0; i < StatLeft.Length; i++)

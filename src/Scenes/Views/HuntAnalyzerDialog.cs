@@ -200,6 +200,7 @@ public sealed class HuntAnalyzerDialog : DXWindow
 
         _storedElapsed += CEnvir.Now - _startedAt;
         Running = false;
+        ExportSession();
         CEnvir.Enqueue(new HuntAnalyzerState { Enabled = false });
         _statusLabel.Text = CEnvir.Language.HuntAnalyzerStatusStopped;
         _statusLabel.ForeColour = Color.IndianRed;
@@ -340,7 +341,7 @@ public sealed class HuntAnalyzerDialog : DXWindow
     {
         TimeSpan elapsed = GetElapsed();
 
-        _timeValue.Text = elapsed.TotalHours >= 100
+        _timeValue.Text = elapsed.TotalHours >= 24
             ? $"{(long)elapsed.TotalHours:00}:{elapsed.Minutes:00}:{elapsed.Seconds:00}"
             : elapsed.ToString(@"hh\:mm\:ss");
 

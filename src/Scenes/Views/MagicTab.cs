@@ -42,7 +42,7 @@ namespace Client.Scenes.Views
             // one.
             ContentContainer.Size = new Size(Size.Width - 32, Math.Max(0, Size.Height - HeaderAreaHeight - 3));
 
-            ScrollBar.Size = new Size(20, Size.Height - HeaderAreaHeight + 6);
+            ScrollBar.Size = new Size(20, Size.Height - HeaderAreaHeight);
             // The container stops 2 px left of the bar. For a width of 300, the container is 268
             // wide and the bar spans x 270..290.
             ScrollBar.Location = new Point(Size.Width - 30, 26);

@@ -183,6 +183,8 @@ namespace Client.Scenes.Views
             Master = null;
             Student = null;
             Duration = TimeSpan.Zero;
+            MasterDuration = TimeSpan.Zero;
+            StudentDuration = TimeSpan.Zero;
             Experience = 0;
 
             UpdateInterface();

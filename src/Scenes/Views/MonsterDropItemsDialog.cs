@@ -175,7 +175,7 @@ public sealed class MonsterDropItemRow : DXControl
         
         // Base chance
         double baseChance = 100.0 / DropInfo.Chance;
-        string basePercent = baseChance >= 1.0 ? $"{baseChance:0.#}%" : baseChance >= 0.01 ? $"{baseChance:0.00}%" : $"{baseChance:0.00}%";
+        string basePercent = baseChance >= 1.0 ? $"{baseChance:0.#}%" : baseChance >= 0.01 ? $"{baseChance:0.00}%" : $"{baseChance:0.000}%";
         ProgressLabel.Text = string.Format(CEnvir.Language.MonsterDropItemsBaseChanceFormat, basePercent);
         
         // Player adjusted chance
@@ -183,7 +183,7 @@ public sealed class MonsterDropItemRow : DXControl
         if (bonus > 0)
         {
             double modified = baseChance * (1 + bonus / 100.0);
-            EffectiveLabel.Text = string.Format(CEnvir.Language.MonsterDropItemsRealChanceFormat, $"{modified:0.00}%");
+            EffectiveLabel.Text = string.Format(CEnvir.Language.MonsterDropItemsRealChanceFormat, modified >= 0.01 ? $"{modified:0.00}%" : $"{modified:0.000}%");
             BonusLabel.Text = string.Format(CEnvir.Language.MonsterDropItemsYourDropRateFormat, bonus);
             EffectiveLabel.Visible = true;
             BonusLabel.Visible = true;

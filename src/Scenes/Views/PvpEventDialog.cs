@@ -353,6 +353,12 @@ namespace Client.Scenes.Views
 
         public void RefreshLanguage()
         {
+            TitleLabel.Text = CEnvir.Language.PvpEventTitle;
+            InfoTab.TabButton.Label.Text = CEnvir.Language.PvpEventTabSignup;
+            TournamentTab.TabButton.Label.Text = CEnvir.Language.PvpEventTabTournamentRanking;
+            RewardHeaderLabel.Text = CEnvir.Language.PvpEventRewardsHeader;
+            JoinButton.Label.Text = CEnvir.Language.PvpEventJoinButton;
+            LeaveButton.Label.Text = CEnvir.Language.PvpEventLeaveButton;
             RefreshUI();
         }
 

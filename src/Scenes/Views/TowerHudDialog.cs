@@ -182,7 +182,7 @@ namespace Client.Scenes.Views
             RunTimeLabel.Text = string.Format(CEnvir.Language.TowerHudRunFormat, FormatTime(runElapsed));
             RunLeftLabel.Text = Info.RunSecondsRemaining > 0 ? string.Format(CEnvir.Language.TowerHudLeftFormat, FormatTime(runSeconds)) : CEnvir.Language.TowerHudLeftNoLimit;
             ExpLabel.Text = string.Format(CEnvir.Language.TowerHudExpFormat, Info.Experience);
-            RewardTitleLabel.Text = HasRewards() ? CEnvir.Language.TowerHudRewardsTitle : CEnvir.Language.TowerHudRewardsEmpty;
+            RewardTitleLabel.Text = RewardItems.Any(x => x != null) ? CEnvir.Language.TowerHudRewardsTitle : CEnvir.Language.TowerHudRewardsEmpty;
         }
 
         private bool HasRewards()
