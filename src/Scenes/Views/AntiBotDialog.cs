@@ -490,7 +490,7 @@ namespace Client.Scenes.Views
                 TimerLabel.Text = string.Format(CEnvir.Language.AntiBotTimeFormat, 0, 0);
 
                 // The TimedOut latch makes the time-out handling run once per prompt; ShowPrompt
-                // clears it.
+                // clears it. A result already shown (AutoCloseTime set) is left as it is.
                 if (!TimedOut && !AutoCloseTime.HasValue)
                 {
                     TimedOut = true;

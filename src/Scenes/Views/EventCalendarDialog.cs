@@ -418,8 +418,8 @@ namespace Client.Scenes.Views
         {
             var start = GetThisWeekStart(info, now);
             // A zero or negative duration counts as one minute, so every event has a non-empty
-            // active window. The same rule is repeated in StatusColour, IsActive, GetThisWeekEnd
-            // and GetNextStart and must stay the same in all of them.
+            // active window. The same rule is repeated in StatusColour, IsActive, GetThisWeekStart,
+            // GetThisWeekEnd and GetNextStart and must stay the same in all of them.
             var end = start.AddMinutes(Math.Max(1, info.DurationMinutes));
 
             if (now >= start && now < end)
@@ -468,7 +468,8 @@ namespace Client.Scenes.Views
             var monday = now.Date.AddDays(-todayOffset);
             var eventOffset = (info.Day + 6) % 7;
             var start = monday.AddDays(eventOffset).Add(info.StartTime);
-            return start.AddDays(-7).AddMinutes(Math.Max(1, info.DurationMinutes)) > now ? start.AddDays(-7) : start;
+            var previous = start.AddDays(-7);
+            return previous.AddMinutes(Math.Max(1, info.DurationMinutes)) > now ? previous : start;
         }
 
         private static DateTime GetThisWeekEnd(ClientEventCalendarInfo info, DateTime now)

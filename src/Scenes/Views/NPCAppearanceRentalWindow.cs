@@ -731,7 +731,7 @@ namespace Client.Scenes.Views
             if (good?.Item == null)
             {
                 PreviewCell.Item = null;
-                NameLabel.Text = WeaponList.Controls.OfType<DXListBoxItem>().Any() || ArmourList.Controls.OfType<DXListBoxItem>().Any() ? CEnvir.Language.AppearanceRentalSelectAppearance : CEnvir.Language.AppearanceRentalNoAvailable;
+                NameLabel.Text = WeaponList.Items.Any() || ArmourList.Items.Any() ? CEnvir.Language.AppearanceRentalSelectAppearance : CEnvir.Language.AppearanceRentalNoAvailable;
                 TypeLabel.Text = CEnvir.Language.AppearanceRentalTypeNone;
                 Cost3Label.Text = CEnvir.Language.AppearanceRentalThreeDaysEmpty;
                 Cost7Label.Text = CEnvir.Language.AppearanceRentalSevenDaysEmpty;
