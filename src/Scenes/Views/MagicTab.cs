@@ -376,8 +376,7 @@ namespace Client.Scenes.Views
         {
             const int border = 5;
 
-            int x = 4 - ScrollBar.Value;
-            int offset = x;
+            int offset = 4 - ScrollBar.Value;
 
             foreach (DXControl control in ContentContainer.Controls)
             {
