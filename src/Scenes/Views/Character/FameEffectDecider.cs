@@ -21,8 +21,7 @@ class FameEffectDecider
             return null;
         }
 
-        MirImage image = FameImage(shape, effectLibrary, out x, out y);
-        return image;
+        return FameImage(shape, effectLibrary, out x, out y);
     }
 
     private static MirImage FameImage(int shape, MirLibrary effectLibrary, out int x, out int y)

@@ -33,8 +33,7 @@ class ItemEffectDecider
         }
 
 
-        MirImage image = ItemImage(type, shape, effectLibrary, out x, out y);
-        return image;
+        return ItemImage(type, shape, effectLibrary, out x, out y);
     }
 
     private static MirImage ItemImage(ItemType type, int shape, MirLibrary effectLibrary, out int x, out int y)
