@@ -695,7 +695,7 @@ namespace Client.Scenes.Views
                 var img = _gameInter.CreateImage(4310, ImageType.Image);
                 if (img == null) return;
 
-                PresentTexture(img.Image, this, new Rectangle(ExpFrame.DisplayArea.X, ExpFrame.DisplayArea.Y, (int)(img.Width * p), (int)img.Height), Color.White, ExpFrame);
+                PresentTexture(img.Image, this, new Rectangle(ExpFrame.DisplayArea.X, ExpFrame.DisplayArea.Y, (int)(img.Width * p), img.Height), Color.White, ExpFrame);
             };
 
             ExperienceLabel = new DXLabel
