@@ -35,8 +35,8 @@ namespace Client.Scenes.Views
         }
 
         private DXLabel Title, FloorLabel, FloorTimeLabel, MobsLabel, RunTimeLabel, RunLeftLabel, ExpLabel, RewardTitleLabel;
-        private readonly DXItemCell[] RewardCells = new DXItemCell[6];
-        private readonly ClientUserItem[] RewardItems = new ClientUserItem[6];
+        private readonly DXItemCell[] RewardCells = new DXItemCell[RewardSlotCount];
+        private readonly ClientUserItem[] RewardItems = new ClientUserItem[RewardSlotCount];
         private const int RewardSlotCount = 6;
         private TowerHudUpdate Info;
         private DateTime LastUpdate;
