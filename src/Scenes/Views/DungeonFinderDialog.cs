@@ -54,11 +54,11 @@ namespace Client.Scenes.Views
 
         private void RefreshTimers()
         {
-            bool language = LastLanguage != Config.Language;
+            bool languageChanged = LastLanguage != Config.Language;
             LastLanguage = Config.Language;
             foreach (TowerRaidRow row in Rows)
             {
-                if (language) row.RefreshLanguage();
+                if (languageChanged) row.RefreshLanguage();
                 row.RefreshTimer(CEnvir.Now + ServerOffset);
             }
         }
