@@ -330,12 +330,7 @@ namespace Client.Scenes.Views
             }
             else if (CEnvir.Target != null)
             {
-                Size target = CEnvir.Target.ClientSize;
-
-                int startX = 8;
-                int startY = SkillBarBottomOffsetY;
-
-                Location = ClampToTarget(new Point(startX, startY));
+                Location = ClampToTarget(new Point(8, SkillBarBottomOffsetY));
 
                 // A failing focus call is ignored so the prompt still shows.
                 try
