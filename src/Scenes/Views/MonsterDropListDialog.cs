@@ -1377,10 +1377,10 @@ namespace Client.Scenes.Views
         {
             if (chance <= 0) return "";
 
-            double dragon = GameScene.Game?.User?.Stats[Stat.DropRate] ?? 0D;
-            if (dragon <= 0) return "";
+            double dropRate = GameScene.Game?.User?.Stats[Stat.DropRate] ?? 0D;
+            if (dropRate <= 0) return "";
 
-            double oneIn = (100.0 / chance) * (1D + (dragon / 100D));
+            double oneIn = (100.0 / chance) * (1D + (dropRate / 100D));
             string text = oneIn >= 1 ? $"{oneIn:0.#}%" : oneIn >= 0.01 ? $"{oneIn:0.00}%" : $"{oneIn:0.000}%";
             return string.Format(CEnvir.Language.AtlasDialogRealChanceFormat, text);
         }
