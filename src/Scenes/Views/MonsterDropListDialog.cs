@@ -1367,10 +1367,10 @@ namespace Client.Scenes.Views
         {
             if (chance <= 0) return "-";
 
-            var oneIn = 100.0 / chance;
-            if (oneIn >= 1) return $"{oneIn:0.#}%";
-            if (oneIn >= 0.01) return $"{oneIn:0.00}%";
-            return $"{oneIn:0.000}%";
+            var percent = 100.0 / chance;
+            if (percent >= 1) return $"{percent:0.#}%";
+            if (percent >= 0.01) return $"{percent:0.00}%";
+            return $"{percent:0.000}%";
         }
 
         private static string RealChanceText(int chance)
@@ -1380,8 +1380,8 @@ namespace Client.Scenes.Views
             double dropRate = GameScene.Game?.User?.Stats[Stat.DropRate] ?? 0D;
             if (dropRate <= 0) return "";
 
-            double oneIn = (100.0 / chance) * (1D + (dropRate / 100D));
-            string text = oneIn >= 1 ? $"{oneIn:0.#}%" : oneIn >= 0.01 ? $"{oneIn:0.00}%" : $"{oneIn:0.000}%";
+            double percent = (100.0 / chance) * (1D + (dropRate / 100D));
+            string text = percent >= 1 ? $"{percent:0.#}%" : percent >= 0.01 ? $"{percent:0.00}%" : $"{percent:0.000}%";
             return string.Format(CEnvir.Language.AtlasDialogRealChanceFormat, text);
         }
 
