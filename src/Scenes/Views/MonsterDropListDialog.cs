@@ -429,16 +429,16 @@ namespace Client.Scenes.Views
 
             _itemDropsTitle = MakeSectionTitle(_itemRightPanel, CEnvir.Language.AtlasDialogDropsFromTitle, new Point(12, 280));
 
-            const int _respawnHeaderY = 322;
+            const int _dropsContainerY = 322;
             const int _minDropsContainerH = 48;
-            int _dropsContainerH = Math.Max(_minDropsContainerH, _itemRightPanel.Size.Height - _respawnHeaderY - 8);
+            int _dropsContainerH = Math.Max(_minDropsContainerH, _itemRightPanel.Size.Height - _dropsContainerY - 8);
             const int _dropRowH = 44;
             int _dropsVisibleCount = Math.Max(1, (_dropsContainerH - 4) / _dropRowH);
 
             var dropsHeaderLbl = new DXControl
             {
                 Parent = _itemRightPanel,
-                Location = new Point(16, _respawnHeaderY - 18),
+                Location = new Point(16, _dropsContainerY - 18),
                 Size = new Size(_itemRightPanel.Size.Width - 48, 16)
             };
             _ = new DXLabel { Parent = dropsHeaderLbl, Location = new Point(0, 0), Size = new Size(135, 16), ForeColour = Color.Gold, Font = new Font("Georgia", 7.5F, FontStyle.Bold), Text = CEnvir.Language.AtlasDialogMobMapColumn };
@@ -448,7 +448,7 @@ namespace Client.Scenes.Views
             _itemDropsContainer = new DXControl
             {
                 Parent = _itemRightPanel,
-                Location = new Point(12, _respawnHeaderY),
+                Location = new Point(12, _dropsContainerY),
                 Size = new Size(_itemRightPanel.Size.Width - 34, _dropsContainerH),
                 Border = true,
                 BorderColour = Color.FromArgb(70, 60, 30)
