@@ -88,7 +88,7 @@ public sealed class MonsterDropItemsDialog : DXWindow
 public sealed class MonsterDropItemRow : DXControl
 {
     public DXItemCell ItemCell;
-    public DXLabel NameLabel, CountLabel, ProgressLabel, EffectiveLabel, DateLabel, BonusLabel;
+    public DXLabel NameLabel, CountLabel, ChanceLabel, EffectiveLabel, DropTypeLabel, BonusLabel;
     
     #region Selected
 
@@ -135,10 +135,10 @@ public sealed class MonsterDropItemRow : DXControl
 
         NameLabel = new DXLabel { Parent = this, Location = new Point(50, 22), ForeColour = Color.White, IsControl = false };
         CountLabel = new DXLabel { Parent = this, Location = new Point(220, 22), ForeColour = Color.White, IsControl = false };
-        ProgressLabel = new DXLabel { Parent = this, Location = new Point(265, 12), ForeColour = Color.White, IsControl = false };
+        ChanceLabel = new DXLabel { Parent = this, Location = new Point(265, 12), ForeColour = Color.White, IsControl = false };
         BonusLabel = new DXLabel { Parent = this, Location = new Point(265, 28), ForeColour = Color.Gray, IsControl = false };
         EffectiveLabel = new DXLabel { Parent = this, Location = new Point(265, 44), ForeColour = Color.Silver, IsControl = false };
-        DateLabel = new DXLabel { Parent = this, Location = new Point(395, 22), ForeColour = Color.White, IsControl = false };
+        DropTypeLabel = new DXLabel { Parent = this, Location = new Point(395, 22), ForeColour = Color.White, IsControl = false };
     }
     
     private void OnSelectedChanged()
@@ -155,9 +155,9 @@ public sealed class MonsterDropItemRow : DXControl
             ItemCell.Item = null;
             NameLabel.Text = "-";
             CountLabel.Text = "-";
-            ProgressLabel.Text = "-";
+            ChanceLabel.Text = "-";
             EffectiveLabel.Text = "";
-            DateLabel.Text = "-";
+            DropTypeLabel.Text = "-";
             return;
         }
         
@@ -176,7 +176,7 @@ public sealed class MonsterDropItemRow : DXControl
         // Base chance
         double baseChance = 100.0 / DropInfo.Chance;
         string basePercent = baseChance >= 1.0 ? $"{baseChance:0.#}%" : baseChance >= 0.01 ? $"{baseChance:0.00}%" : $"{baseChance:0.000}%";
-        ProgressLabel.Text = string.Format(CEnvir.Language.MonsterDropItemsBaseChanceFormat, basePercent);
+        ChanceLabel.Text = string.Format(CEnvir.Language.MonsterDropItemsBaseChanceFormat, basePercent);
         
         // Player adjusted chance
         double bonus = GameScene.Game?.User?.Stats[Stat.Drops] ?? 0;
@@ -194,7 +194,7 @@ public sealed class MonsterDropItemRow : DXControl
             BonusLabel.Visible = false;
         }
         
-        DateLabel.Text = DropInfo.PartOnly ? CEnvir.Language.MonsterDropItemsPartDrop : CEnvir.Language.MonsterDropItemsFullDrop;
+        DropTypeLabel.Text = DropInfo.PartOnly ? CEnvir.Language.MonsterDropItemsPartDrop : CEnvir.Language.MonsterDropItemsFullDrop;
 
         switch (DropInfo.Item.Rarity)
         {
@@ -234,17 +234,17 @@ public sealed class MonsterDropItemRow : DXControl
         ItemCell?.Dispose();
         NameLabel?.Dispose();
         CountLabel?.Dispose();
-        ProgressLabel?.Dispose();
+        ChanceLabel?.Dispose();
         EffectiveLabel?.Dispose();
-        DateLabel?.Dispose();
+        DropTypeLabel?.Dispose();
         BonusLabel?.Dispose();
         
         ItemCell = null;
         NameLabel = null;
         CountLabel = null;
-        ProgressLabel = null;
+        ChanceLabel = null;
         EffectiveLabel = null;
-        DateLabel = null;
+        DropTypeLabel = null;
         BonusLabel = null;
     }
 
