@@ -37,9 +37,8 @@ public sealed class MonsterDropItemsDialog : DXWindow
         _rows = new MonsterDropItemRow[9];
         for (int i = 0; i < _rows.Length; i++)
         {
-            int index = i;
             _rows[i] = new MonsterDropItemRow { Parent = this, Location = new Point(ClientArea.X + 8, ClientArea.Y + 26 + (i * 56)) };
-            _rows[index].MouseWheel += _scroll.DoMouseWheel;
+            _rows[i].MouseWheel += _scroll.DoMouseWheel;
         }
     }
 
