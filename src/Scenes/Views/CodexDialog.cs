@@ -459,8 +459,8 @@ namespace Client.Scenes.Views
             if (!MonsterPreview.BodyLibrary.TryGetTexture(frame, Shared.Envir.ImageType.Image, out MirImage image, out RenderTexture texture, out Rectangle? imageBounds))
                 return;
 
-            Rectangle offsetBounds = imageBounds ?? new Rectangle(0, 0, (int)image.Width, (int)image.Height);
-            Rectangle sourceLocals = Rectangle.Intersect(PreviewVisibleBounds, new Rectangle(0, 0, (int)image.Width, (int)image.Height));
+            Rectangle offsetBounds = imageBounds ?? new Rectangle(0, 0, image.Width, image.Height);
+            Rectangle sourceLocals = Rectangle.Intersect(PreviewVisibleBounds, new Rectangle(0, 0, image.Width, image.Height));
 
             if (sourceLocals.Width <= 0 || sourceLocals.Height <= 0)
                 return;
@@ -572,7 +572,7 @@ namespace Client.Scenes.Views
                 if (image == null || image.Width <= 0 || image.Height <= 0)
                     return;
 
-                Rectangle full = new Rectangle(0, 0, (int)image.Width, (int)image.Height);
+                Rectangle full = new Rectangle(0, 0, image.Width, image.Height);
                 Rectangle visible = Rectangle.Intersect(image.GetVisibleBounds(), full);
 
                 if (visible.Width <= 0 || visible.Height <= 0)
