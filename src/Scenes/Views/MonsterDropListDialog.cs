@@ -429,16 +429,16 @@ namespace Client.Scenes.Views
 
             _itemDropsTitle = MakeSectionTitle(_itemRightPanel, CEnvir.Language.AtlasDialogDropsFromTitle, new Point(12, 280));
 
-            const int _respawnHeaderY = 322;
+            const int _dropsContainerY = 322;
             const int _minDropsContainerH = 48;
-            int _dropsContainerH = Math.Max(_minDropsContainerH, _itemRightPanel.Size.Height - _respawnHeaderY - 8);
+            int _dropsContainerH = Math.Max(_minDropsContainerH, _itemRightPanel.Size.Height - _dropsContainerY - 8);
             const int _dropRowH = 44;
             int _dropsVisibleCount = Math.Max(1, (_dropsContainerH - 4) / _dropRowH);
 
             var dropsHeaderLbl = new DXControl
             {
                 Parent = _itemRightPanel,
-                Location = new Point(16, _respawnHeaderY - 18),
+                Location = new Point(16, _dropsContainerY - 18),
                 Size = new Size(_itemRightPanel.Size.Width - 48, 16)
             };
             _ = new DXLabel { Parent = dropsHeaderLbl, Location = new Point(0, 0), Size = new Size(135, 16), ForeColour = Color.Gold, Font = new Font("Georgia", 7.5F, FontStyle.Bold), Text = CEnvir.Language.AtlasDialogMobMapColumn };
@@ -448,7 +448,7 @@ namespace Client.Scenes.Views
             _itemDropsContainer = new DXControl
             {
                 Parent = _itemRightPanel,
-                Location = new Point(12, _respawnHeaderY),
+                Location = new Point(12, _dropsContainerY),
                 Size = new Size(_itemRightPanel.Size.Width - 34, _dropsContainerH),
                 Border = true,
                 BorderColour = Color.FromArgb(70, 60, 30)
@@ -1367,21 +1367,21 @@ namespace Client.Scenes.Views
         {
             if (chance <= 0) return "-";
 
-            var oneIn = 100.0 / chance;
-            if (oneIn >= 1) return $"{oneIn:0.#}%";
-            if (oneIn >= 0.01) return $"{oneIn:0.00}%";
-            return $"{oneIn:0.000}%";
+            var percent = 100.0 / chance;
+            if (percent >= 1) return $"{percent:0.#}%";
+            if (percent >= 0.01) return $"{percent:0.00}%";
+            return $"{percent:0.000}%";
         }
 
         private static string RealChanceText(int chance)
         {
             if (chance <= 0) return "";
 
-            double dragon = GameScene.Game?.User?.Stats[Stat.DropRate] ?? 0D;
-            if (dragon <= 0) return "";
+            double dropRate = GameScene.Game?.User?.Stats[Stat.DropRate] ?? 0D;
+            if (dropRate <= 0) return "";
 
-            double oneIn = (100.0 / chance) * (1D + (dragon / 100D));
-            string text = oneIn >= 1 ? $"{oneIn:0.#}%" : oneIn >= 0.01 ? $"{oneIn:0.00}%" : $"{oneIn:0.000}%";
+            double percent = (100.0 / chance) * (1D + (dropRate / 100D));
+            string text = percent >= 1 ? $"{percent:0.#}%" : percent >= 0.01 ? $"{percent:0.00}%" : $"{percent:0.000}%";
             return string.Format(CEnvir.Language.AtlasDialogRealChanceFormat, text);
         }
 
