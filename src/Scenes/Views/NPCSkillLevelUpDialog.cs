@@ -164,7 +164,7 @@ namespace Client.Scenes.Views
                 Location = new Point(10, 58),
                 Size = new Size(340, 288)
             };
-            SkillList.ScrollBar.Change = 48;
+            SkillList.ScrollBar.Change = SkillRowItem.RowHeight;
             SkillList.selectedItemChanged += (o, e) => UpdateSelection();
 
             // Selected skill info
