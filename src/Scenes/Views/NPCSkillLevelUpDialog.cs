@@ -48,7 +48,7 @@ namespace Client.Scenes.Views
         private readonly Font _nameFont;
         private readonly Font _subFont;
 
-        private int MaxLevel => 7;
+        private int MaxLevel => SkillProgressionRules.MaxLevel;
 
         private bool OnlyUpgradable => OnlyUpgradableBox?.Checked ?? false;
         private string _search = string.Empty;
@@ -272,7 +272,7 @@ namespace Client.Scenes.Views
                 bool learned = um != null && !um.ItemRequired;
                 bool maxed = learned && !(um.Level < MaxLevel);
 
-                RowState state = !learned ? RowState.Lock : maxed ? RowState.Max : um.Level < 3 ? RowState.Training : RowState.Up;
+                RowState state = !learned ? RowState.Lock : maxed ? RowState.Max : um.Level < SkillProgressionRules.TrainingMaxLevel ? RowState.Training : RowState.Up;
 
                 if (OnlyUpgradable && state != RowState.Up)
                     continue;
@@ -326,7 +326,7 @@ namespace Client.Scenes.Views
                 if (MapObject.User.Magics.TryGetValue(mi, out um) &&
                     um != null &&
                     !um.ItemRequired &&
-                    um.Level >= 3 &&
+                    um.Level >= SkillProgressionRules.TrainingMaxLevel &&
                     um.Level < MaxLevel)
                 {
                     SkillList.SelectItem(mi);
@@ -389,7 +389,7 @@ namespace Client.Scenes.Views
                 return;
             }
 
-            if (um.Level < 3)
+            if (um.Level < SkillProgressionRules.TrainingMaxLevel)
             {
                 int target = SkillProgressionRules.GetNaturalTrainingExperienceTarget(info, um.Level);
                 int requiredLevel = SkillProgressionRules.GetNaturalTrainingRequiredPlayerLevel(
@@ -480,7 +480,7 @@ namespace Client.Scenes.Views
             if (!MapObject.User.Magics.TryGetValue(info, out ClientUserMagic um) || um == null)
                 return BaseCost;
 
-            if (!um.ItemRequired && um.Level < 3)
+            if (!um.ItemRequired && um.Level < SkillProgressionRules.TrainingMaxLevel)
                 return 0; // natural training has no stone cost
 
             return GetSkillLevelUpCost(um.Level + 1);
@@ -661,7 +661,7 @@ namespace Client.Scenes.Views
             {
                 if (um == null || um.ItemRequired) return RowState.Lock;
                 if (!(um.Level < maxLevel)) return RowState.Max;
-                if (um.Level < 3) return RowState.Training;
+                if (um.Level < SkillProgressionRules.TrainingMaxLevel) return RowState.Training;
                 return RowState.Up;
             }
 
