@@ -247,7 +247,7 @@ namespace Client.Scenes.Views
             List<MagicInfo> classSkills = Globals.MagicInfoList.Binding
                 .Where(m => m != null &&
                             m.Class == user.Class &&
-                            m.School != (MagicSchool)0 &&
+                            m.School != MagicSchool.None &&
                             m.School != (MagicSchool)20 &&
                             SkillProgressionRules.TryGetNormalRule(m.Magic, out SkillProgressionRule displayedRule) &&
                             displayedRule.Class == user.Class)
