@@ -498,8 +498,7 @@ namespace Client.Scenes.Views
         {
             if (GameScene.Game?.Inventory == null) return 0;
 
-            object selectedItem = SkillList?.SelectedItem?.Item;
-            if (selectedItem is not MagicInfo info) return 0;
+            if (SkillList?.SelectedItem?.Item is not MagicInfo info) return 0;
 
             ItemInfo stoneInfo = Globals.ItemInfoList.Binding.FirstOrDefault(x =>
                 x != null &&
