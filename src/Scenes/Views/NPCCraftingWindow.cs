@@ -452,8 +452,8 @@ namespace Client.Scenes.Views
                 }
                 else
                 {
-                    int seedFileIndex = recItem.Info.Shape;
-                    newCrafting = Globals.CraftingInfoList.Binding.FirstOrDefault(x => x.Index == seedFileIndex);
+                    int craftingIndex = recItem.Info.Shape;
+                    newCrafting = Globals.CraftingInfoList.Binding.FirstOrDefault(x => x.Index == craftingIndex);
                 }
             }
 
