@@ -957,8 +957,7 @@ namespace Client.Scenes.Views
                 return;
             }
 
-            string opName = recipeItem.Info.ItemName ?? CEnvir.Language.NPCCraftingUnknown;
-            OperationLabel.Text = opName;
+            OperationLabel.Text = recipeItem.Info.ItemName ?? CEnvir.Language.NPCCraftingUnknown;
 
             Color? rarityColour = GetRarityColour(recipeItem);
             OperationLabel.ForeColour = rarityColour ?? MirGold;
@@ -1022,8 +1021,7 @@ namespace Client.Scenes.Views
 
             if (rarityObj == null) return null;
 
-            string r = rarityObj.ToString();
-            switch (r)
+            switch (rarityObj.ToString())
             {
                 case "Common": return Color.White;
                 case "Superior": return Color.FromArgb(140, 220, 140);
