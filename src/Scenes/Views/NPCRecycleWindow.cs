@@ -64,7 +64,7 @@ namespace Client.Scenes.Views
             Movable = true;
             SetClientSize(new Size(360, 450));
 
-            DXLabel activationLabel = new()
+            DXLabel craftedItemLabel = new()
             {
                 Parent = this,
                 Text = CEnvir.Language.NPCRecycleCraftedItemLabel,
