@@ -713,11 +713,11 @@ namespace Client.Scenes.Views
             ReturnsContent.Location = Point.Empty;
             ReturnsContent.Size = ReturnsViewport.Size;
 
-            ClientUserItem recipeItem = ItemCell.Link?.Item;
-            if (IsHorseRune(recipeItem))
+            ClientUserItem item = ItemCell.Link?.Item;
+            if (IsHorseRune(item))
             {
                 string status;
-                if (CanRecycleHorseRune(recipeItem, out status))
+                if (CanRecycleHorseRune(item, out status))
                 {
                     EmptyLabel.Visible = true;
                     EmptyLabel.Text = status;
