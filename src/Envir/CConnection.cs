@@ -4,7 +4,7 @@ using S = Library.Network.ServerPackets;
 
 namespace Client.Envir
 {
-    /// <summary>The link to the game server; each group of windows adds its Process(S.Name) handlers in CConnection.Group.cs.</summary>
+    /// <summary>The link to the game server; the Process(S.Name) handlers for each feature's windows stand in that feature's partial file (CConnection.Horse.cs, ...).</summary>
     public partial class CConnection : BaseConnection
     {
         public CConnection(TcpClient client) : base(client)

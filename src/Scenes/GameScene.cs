@@ -10,7 +10,7 @@ namespace Client.Scenes
 {
     /// <summary>
     /// The scene while in the game: the map, the player's windows, and the hooks through which each
-    /// group of windows creates its own (GameScene.Group.cs) and opens on an NPC page.
+    /// feature creates its own windows (in its partial file, GameScene.Horse.cs, ...) and opens them on an NPC page.
     /// </summary>
     public partial class GameScene : DXControl
     {
@@ -84,7 +84,7 @@ namespace Client.Scenes
         partial void CreateEventWindows();
         partial void CreateGuildWindows();
 
-        /// <summary>The server's answer to an NPC call: each group opens its window for the page's kind.</summary>
+        /// <summary>The server's answer to an NPC call: each feature opens its window for the page's kind.</summary>
         public void OpenNPCPage(NPCPage page)
         {
             if (page == null) return;
