@@ -29,7 +29,7 @@ namespace Client.Controls
         {
             BackColour = Color.FromArgb(16, 12, 8);
             Border = true;
-            ScrollBar = new DXVScrollBar { Parent = this, Change = 15, HideWhenNoScroll = false };
+            ScrollBar = new DXVScrollBar { Parent = this, Change = DXListBoxItem.DefaultItemHeight, HideWhenNoScroll = false };
             ScrollBar.ValueChanged += (o, e) => UpdateItems();
         }
 
