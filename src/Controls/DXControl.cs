@@ -270,7 +270,7 @@ namespace Client.Controls
             TextChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        private Color _ForeColour = Color.White, _BackColour = Color.Empty, _BorderColour = Color.FromArgb(99, 83, 50);
+        private Color _ForeColour = Color.White, _BackColour = Color.Empty, _BorderColour = Constants.InactiveBorderColour;
         public Color ForeColour { get => _ForeColour; set { if (_ForeColour == value) return; _ForeColour = value; TextureValid = false; } }
         public Color BackColour { get => _BackColour; set { if (_BackColour == value) return; _BackColour = value; TextureValid = false; } }
         public Color BorderColour { get => _BorderColour; set => _BorderColour = value; }

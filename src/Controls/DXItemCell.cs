@@ -63,7 +63,7 @@ namespace Client.Controls
         {
             Size = new Size(CellWidth, CellHeight);
             Border = true;
-            BorderColour = Color.FromArgb(99, 83, 50);
+            BorderColour = Constants.InactiveBorderColour;
             BackColour = Color.FromArgb(25, 20, 0);
             CountLabel = new DXLabel { Parent = this, IsControl = false, ForeColour = Color.Yellow };
         }

@@ -33,7 +33,7 @@ namespace Client.Controls
         public DXLabel()
         {
             BackColour = Color.Empty;
-            ForeColour = Color.FromArgb(198, 166, 99);
+            ForeColour = Constants.PrimaryColour;
             Text = string.Empty;
         }
 

@@ -36,7 +36,7 @@ namespace Client.Controls
 
         protected DXWindow()
         {
-            BackColour = Color.FromArgb(16, 8, 8);
+            BackColour = Constants.WindowBackColour;
             Border = true;
             Movable = true;
             Sort = true;
@@ -45,7 +45,7 @@ namespace Client.Controls
             {
                 Parent = this,
                 Font = new Font(Config.FontName, CEnvir.FontSize(10F), FontStyle.Bold),
-                ForeColour = Color.FromArgb(198, 166, 99),
+                ForeColour = Constants.PrimaryColour,
                 IsControl = false,
                 Location = new Point(10, 6),
             };
