@@ -1,5 +1,5 @@
 // Stands in for the game server's admin console: each public static method taking string[] is a command
-// typed at the console (case ignored). Each group adds its commands in Commands.<Group>.cs.
+// typed at the console (case ignored). The other Commands.*.cs files hold the commands of each part of the game.
 using System.Reflection;
 
 namespace Server

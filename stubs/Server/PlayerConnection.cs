@@ -1,5 +1,5 @@
 // Stands in for the game server's link to a player: logs each packet in and out and answers it.
-// Each group adds its Process(C.Name) handlers in PlayerConnection.<Group>.cs.
+// The Process(C.Name) handlers of each part of the game lie in the PlayerConnection.*.cs files.
 using System.Net.Sockets;
 using Library.Network;
 using C = Library.Network.ClientPackets;
@@ -56,7 +56,7 @@ namespace Server
             EnterGameGuild();
         }
 
-        /// <summary>Each group pushes what a server sends on entering the game in its own file.</summary>
+        /// <summary>What a server sends on entering the game, each part pushed by the PlayerConnection.*.cs file that answers its packets.</summary>
         partial void EnterGameScene();
         partial void EnterGameActivities();
         partial void EnterGameAtlas();

@@ -1,5 +1,5 @@
 // Stands in for the game server's character record: the one player's state, kept in memory.
-// Each group adds its own state in PlayerState.<Group>.cs.
+// The state of each part of the game lies in the PlayerState.*.cs files.
 using System.Drawing;
 using Library;
 using Library.SystemModels;
