@@ -12,7 +12,7 @@ using static Client.Tests.GameSession;
 
 namespace Client.Tests
 {
-    /// <summary>The client in the game against the server stand-in, for the Activity group's windows.</summary>
+    /// <summary>The client in the game against the server stand-in, for the activity, hunt analyzer, event calendar, PvP event and daily reward windows.</summary>
     public sealed class ActivitySession : GameSession
     {
         public ActivitySession() : base(() => GameScene.Game?.DailyRewardBox.Visible == true) { }

@@ -9,7 +9,7 @@ using S = Library.Network.ServerPackets;
 
 namespace Client.Tests
 {
-    /// <summary>The Event windows joined to a running server stand-in: its console commands push, the windows answer.</summary>
+    /// <summary>The anti-bot, jail, milestone, tower and dungeon finder windows joined to a running server stand-in: its console commands push, the windows answer.</summary>
     [Collection("Settings")]
     public class EventTests : GameSession
     {

@@ -11,7 +11,7 @@ using Server;
 
 namespace Client.Tests
 {
-    /// <summary>The Guild group's windows against the server stand-in, over a real connection.</summary>
+    /// <summary>The guild shop, help, master/student, teleport scroll, big map and announcement windows against the server stand-in, over a real connection.</summary>
     [Collection("Settings")]
     public class GuildTests : GameSession
     {

@@ -11,7 +11,7 @@ using Server;
 
 namespace Client.Tests
 {
-    /// <summary>The horse group's windows against the server stand-in: the player has Brown and White, two runes of EXP 5000 and 800, and hay.</summary>
+    /// <summary>The horse, stables, rune upgrade and spell windows against the server stand-in: the player has Brown and White, two runes of EXP 5000 and 800, and hay.</summary>
     [Collection("Settings")]
     public class HorseTests : GameSession
     {
