@@ -16,7 +16,7 @@ namespace Server
         public Dictionary<ClientUserItem, List<ItemInfo>> ItemGems = new Dictionary<ClientUserItem, List<ItemInfo>>();
 
         /// <summary>Starts with two warrior skills (one at its maximum), Slaying stones, a sword holding two gems and Gem Essence.</summary>
-        private void GiveStartingRentalItems()
+        private void GiveStartingSkillsAndGems()
         {
             Magics.Add(new ClientUserMagic { InfoIndex = 1, Level = SkillProgressionRules.MaxLevel });
             Magics.Add(new ClientUserMagic { InfoIndex = 2, Level = SkillProgressionRules.TrainingMaxLevel });

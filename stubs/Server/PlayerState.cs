@@ -28,7 +28,7 @@ namespace Server
         {
             AddItem(Globals.ItemInfoList.Binding.FirstOrDefault(x => x.ItemEffect == ItemEffect.UniversalTeleport)?.Index ?? 0, 2);
             GiveStartingItems();
-            GiveStartingRentalItems();
+            GiveStartingSkillsAndGems();
             GiveStartingHorseItems();
             GiveCraftingItems();
         }
