@@ -369,9 +369,9 @@ namespace Client.Scenes.Views
             StatusLabel.Text = string.Format(CEnvir.Language.PvpEventStatusFormat, StateName(_info.State));
             ModeLabel.Text = string.Format(CEnvir.Language.PvpEventModeFormat, ModeName(_info.Mode));
 
-            if (_info.State == 1)
+            if (_info.State == PvpEventState.RegistrationOpen)
                 TimerLabel.Text = string.Format(CEnvir.Language.PvpEventTimerStartsInFormat, FormatTS(_info.RegistrationRemaining));
-            else if (_info.State == 2)
+            else if (_info.State == PvpEventState.Running)
                 TimerLabel.Text = string.Format(CEnvir.Language.PvpEventTimerEndsInFormat, FormatTS(_info.EventRemaining));
             else
                 TimerLabel.Text = CEnvir.Language.PvpEventTimeDefault;
