@@ -476,11 +476,11 @@ namespace Client.Scenes.Views
 
             if (lines == null || lines.Count == 0)
             {
-                DXListBoxItem i = new DXListBoxItem { Parent = BracketList, Item = null };
-                i.Label.Text = CEnvir.Language.PvpEventNoData;
-                SetFont(i.Label, 9f, FontStyle.Regular);
-                i.Label.PaddingBottom = 3;
-                i.Label.ForeColour = DimWhite;
+                DXListBoxItem item = new DXListBoxItem { Parent = BracketList, Item = null };
+                item.Label.Text = CEnvir.Language.PvpEventNoData;
+                SetFont(item.Label, 9f, FontStyle.Regular);
+                item.Label.PaddingBottom = 3;
+                item.Label.ForeColour = DimWhite;
             }
             else
             {
