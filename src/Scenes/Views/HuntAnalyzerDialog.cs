@@ -145,7 +145,7 @@ public sealed class HuntAnalyzerDialog : DXWindow
 
     private void CreateCaption(string text, int y)
     {
-        DXLabel label = new()
+        new DXLabel
         {
             Parent = this,
             Location = new Point(ClientArea.X + 10, ClientArea.Y + y),
